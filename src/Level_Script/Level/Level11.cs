@@ -1,4 +1,3 @@
-using Code.Base;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using BaseProject;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

@@ -452,6 +452,7 @@ public class Level8 : LevelBase
     }
     public void clickTree()
     {
+        CancelInvoke("setPowerPill");
         var tweener = DOTween.Sequence()
                   .AppendCallback(() =>
                   {
@@ -548,6 +549,7 @@ public class Level8 : LevelBase
     }
     public void setHolyWater1()
     {
+        CancelInvoke("setPowerPill");
         var tweener = DOTween.Sequence()
                     .AppendCallback(() =>
                     {
@@ -580,6 +582,7 @@ public class Level8 : LevelBase
     }
     public void setHolyWater2()
     {
+        CancelInvoke("setPowerPill");
         var tweener = DOTween.Sequence()
                     .AppendCallback(() =>
                     {

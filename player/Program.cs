@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Program
+{
+    public static void Main(string[] args)
+    {
+        int s = Array.IndexOf(args, "--save");
+        Application.persistentDataPath = Path.GetFullPath(s >= 0 ? args[s + 1] : "save");
+        Directory.CreateDirectory(Application.persistentDataPath);
+        Application.streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        new GameObject("Main Camera", typeof(Camera));
+        new GameObject("GameManager").AddComponent<GameManager>();
+        for (int f = 0; f < 180 && (UIRoot.Instance == null || Blocked() || WindowManager.Instance.GetWindow<Window_Game>(WindowName.Window_Game) == null); f++)
+            EngineHost.Step();
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            var a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (a.Length == 0) continue;
+            Console.WriteLine("> " + line.Trim());
+            switch (a[0])
+            {
+                case "click": if (Target(a[1]) is GameObject go) EngineHost.Click(go); break;
+                case "drag": if (Target(a[1]) is GameObject item && Target(a[2]) is GameObject target) EngineHost.Drag(item, target); break;
+                case "wait": EngineHost.Run(float.Parse(a[1], System.Globalization.CultureInfo.InvariantCulture)); continue;
+                case "show": Show(); break;
+                case "pause": case "resume": EngineHost.ApplicationPause(a[0] == "pause"); break;
+                case "quit": return;
+                default: Console.WriteLine("unknown command: " + a[0]); break;
+            }
+            EngineHost.Step();
+        }
+    }
+
+    static bool Blocked() => UIRoot.Instance != null && UIRoot.Instance.m_LoadingBG.raycastTarget && UIRoot.Instance.m_LoadingBG.gameObject.activeInHierarchy;
+
+    static List<(GameObject go, int depth)> Scene()
+    {
+        var list = new List<(GameObject, int)>();
+        void Walk(Transform t, int depth)
+        {
+            if (!t.gameObject.activeSelf || t.gameObject.hideFlags != HideFlags.None) return;
+            list.Add((t.gameObject, depth));
+            for (int i = 0; i < t.childCount; i++) Walk(t.GetChild(i), depth + 1);
+        }
+        foreach (var root in EngineHost.Roots.ToList())
+            if (root != null) Walk(root.transform, 0);
+        return list;
+    }
+
+    static GameObject Target(string name)
+    {
+        var go = Scene().LastOrDefault(e => e.go.name == name).go;
+        var image = go != null ? go.GetComponent<Image>() : null;
+        if (go == null) Console.WriteLine("no active object " + name);
+        else if (Blocked()) Console.WriteLine("refused: input is blocked by m_LoadingBG");
+        else if (image != null && (!image.enabled || !image.raycastTarget)) Console.WriteLine("refused: " + name + " is no raycast target");
+        else return go;
+        return null;
+    }
+
+    static void Show()
+    {
+        foreach (var (go, depth) in Scene())
+        {
+            var text = go.GetComponent<Text>();
+            var image = go.GetComponent<Image>();
+            Console.WriteLine(new string(' ', depth * 2) + go.name
+                + (text != null && text.enabled ? " \"" + text.text?.Replace("\n", "\\n") + "\"" : "")
+                + (image != null && image.enabled && image.sprite != null ? " [" + image.sprite.name + "]" : ""));
+        }
+    }
+}

@@ -1,0 +1,29 @@
+public enum MoveType
+{
+    none,
+    moveOnce,
+    moveLoop,
+    moveLoopHasInterval,
+    localMoveOnce,
+    localMoveLoop,
+    localMoveLoopHasInterval
+}
+
+public enum RotateType
+{
+    none,
+    rotateOnce,
+    rotateLoop,
+    rotateLoopHasInterval,
+    localRotateOnce,
+    localRotateLoop,
+    localRotateLoopHasInterval
+}
+
+public enum ScaleType
+{
+    none,
+    scaleOnce,
+    scaleLoop,
+    scaleLoopHasInterval
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class LevelClick : MonoBehaviour, IPointerClickHandler, IDropHandler
+{
+    public string m_Method;
+    public string m_GetItem;
+    public string m_NeedItem;
+    public void OnPointerClick(PointerEventData eventData) { Use(false); }
+    public void OnDrop(PointerEventData eventData) { Use(true); }
+    void Use(bool drop)
+    {
+        var level = WindowManager.Instance.GetWindow<Window_Game>(WindowName.Window_Game).m_LevelNow;
+        if (string.IsNullOrEmpty(m_NeedItem) ? drop : !level.m_WindowBag.IsSelect(m_NeedItem))
+            return;
+        level.m_OperationDic[m_Method] = true;
+        if (!string.IsNullOrEmpty(m_NeedItem))
+            level.m_WindowBag.DeleteItem(m_NeedItem);
+        if (!string.IsNullOrEmpty(m_GetItem))
+        {
+            level.m_WindowBag.GetItem(m_GetItem, true, transform.position);
+            gameObject.SetActive(false);
+        }
+        level.GetType().GetMethod(m_Method).Invoke(level, null);
+    }
+}

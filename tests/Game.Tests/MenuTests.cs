@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.Json;
+using Xunit;
+
+public class MenuTests
+{
+    static string[] Names(PlayerRun r) => r.Out.Split('\n').Where(l => l.Contains("LevelNameText")).Select(l => l.Trim()).ToArray();
+
+    static string Saved(PlayerRun r, string key)
+    {
+        var json = JsonDocument.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(File.ReadAllText(Path.Combine(r.Save, AppConst.GameGlobalFile)))));
+        var keys = json.RootElement.GetProperty("keys").EnumerateArray().Select(k => k.GetString()).ToList();
+        return json.RootElement.GetProperty("values")[keys.IndexOf(key)].GetString();
+    }
+
+    [Fact]
+    public void StartOpensMainMenuAtLevel1()
+    {
+        var r = PlayerRun.Play("show");
+        r.NoErrors();
+        Assert.Contains("Btn_Start", r.Out);
+        Assert.Equal(new[] { "LevelNameText \"Level 1\"" }, Names(r));
+    }
+
+    [Fact]
+    public void NextPrevBrowseUnlockedLevelsThenMoreGames()
+    {
+        var r = PlayerRun.Play("click Btn_Prev\nclick Btn_Next\nshow\nclick Btn_Next\nclick Btn_Next\nshow\nclick Btn_Next\nclick Btn_Start\nclick Btn_Prev\nshow",
+            PlayerRun.SaveWith(AppConst.KeyLevelNow, "2"));
+        r.NoErrors();
+        Assert.Contains("refused: Btn_Prev", r.Out);
+        Assert.Contains("refused: Btn_Next", r.Out);
+        Assert.Contains("OpenURL: " + AppConst.MoreGameUrl, r.Out);
+        Assert.Equal(new[] { "LevelNameText \"Level 2\"", "LevelNameText \"More Games\"", "LevelNameText \"Level 3\"" }, Names(r));
+    }
+
+    [Fact]
+    public void SettingsChangeVolumesAndLanguageAndKeepThem()
+    {
+        var r = PlayerRun.Play("click Btn_Setting\nclick Btn_BGM\nclick Btn_Effect\nclick Btn_Language\nclick Btn_Language\nshow");
+        Assert.Equal(("0", "0"), (Saved(r, AppConst.KeySoundBGM), Saved(r, AppConst.KeySoundEffect)));
+        var again = PlayerRun.Play("click Btn_Setting\nshow", r.Save);
+        foreach (var run in new[] { r, again })
+        {
+            run.NoErrors();
+            Assert.Contains("BGMMute", run.Out);
+            Assert.Contains("EffectMute", run.Out);
+            Assert.Equal(new[] { "LevelNameText \"1단계\"" }, Names(run));
+        }
+    }
+
+    [Fact]
+    public void AchievementWithNoneEarnedShowsFloatText()
+    {
+        var r = PlayerRun.Play("click Btn_Achievement0\nshow");
+        r.NoErrors();
+        Assert.Contains("FloatText \"Achievement not unlocked yet\"", r.Out);
+    }
+
+    [Fact]
+    public void LikeMoreGamesShareOpenTheirAddresses()
+    {
+        var r = PlayerRun.Play("click Btn_Like\nclick Btn_MoreGame\nclick Btn_Share");
+        r.NoErrors();
+        var share = Path.Combine(r.Save, "share.png");
+        Assert.True(File.Exists(share));
+        Assert.Contains($"OpenURL: {AppConst.LikeUrl}\n> click Btn_MoreGame\nOpenURL: {AppConst.MoreGameUrl}\n> click Btn_Share\nOpenURL: {share}", r.Out);
+    }
+
+    [Fact]
+    public void NoNetworkAfterLevel2OpensLackNetDialog()
+    {
+        var r = PlayerRun.Play("show", PlayerRun.SaveWith(AppConst.KeyLevelNow, "2"), "--offline");
+        r.NoErrors();
+        Assert.Contains("Window_CW", r.Out);
+        Assert.Contains("CWContent \"No network connection. Please check your network.\"", r.Out);
+    }
+
+    [Fact]
+    public void SaveFileIsWrittenAndReadBack()
+    {
+        var r = PlayerRun.Play("click Btn_Setting\nclick Btn_Language");
+        Assert.Equal("3", Saved(r, AppConst.KeyLanguage));
+        var again = PlayerRun.Play("show", r.Save);
+        again.NoErrors();
+        Assert.Equal(new[] { "LevelNameText \"ステージ1\"" }, Names(again));
+    }
+}

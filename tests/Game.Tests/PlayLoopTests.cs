@@ -1,0 +1,127 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+public class PlayLoopTests
+{
+    // What each `show` printed, in order.
+    static string[] Shows(PlayerRun run) => run.Out.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray();
+
+    static string Saved(PlayerRun run, string key)
+    {
+        var root = JsonDocument.Parse(Convert.FromBase64String(File.ReadAllText(Path.Combine(run.Save, AppConst.GameGlobalFile)))).RootElement;
+        int i = root.GetProperty("keys").EnumerateArray().Select(k => k.GetString()).ToList().IndexOf(key);
+        return i < 0 ? null : root.GetProperty("values")[i].GetString();
+    }
+
+    static PlayerRun Play(string commands, string save = null, params string[] options)
+    {
+        var run = PlayerRun.Play(commands.Replace("; ", "\n"), save, options);
+        run.NoErrors();
+        return run;
+    }
+
+    [Fact]
+    public void Level0WinSavesProgressAndNextOpensLevel1()
+    {
+        var run = Play("click Btn_Start; click go_Tra_Talisman; wait 10; show; click Btn_Next; show");
+        var s = Shows(run);
+        Assert.Contains("\"Level Cleared!\"", s[0]);
+        Assert.Contains("Achievement0 [L0A0]", s[0]);
+        Assert.Equal("True", Saved(run, "L0A0"));
+        Assert.Equal("1", Saved(run, AppConst.KeyLevelNow));
+        Assert.Contains("  L1\n", s[1]);
+        Assert.DoesNotContain("Window_Result", s[1]);
+    }
+
+    [Fact]
+    public void Level0LossesOfferRetryAndHome()
+    {
+        var run = Play("click Btn_Start; click image_ShortCut; wait 4; show; click Btn_Retry; show; click image_Wukong; wait 6; show; click Btn_Home; show");
+        var s = Shows(run);
+        Assert.Contains("\"Level Failed\"", s[0]);
+        Assert.DoesNotContain("Btn_Next", s[0]);
+        Assert.Contains("image_ShortCut", s[1]);
+        Assert.DoesNotContain("Window_Result", s[1]);
+        Assert.Contains("\"Level Failed\"", s[2]);
+        Assert.Contains("Btn_Start", s[3]);
+        Assert.DoesNotContain("  L0\n", s[3]);
+        Assert.Equal("True", Saved(run, "L0A2"));
+        Assert.Equal("True", Saved(run, "L0A1"));
+        Assert.Null(Saved(run, AppConst.KeyLevelNow));
+    }
+
+    [Fact]
+    public void Level1LossWithoutLoopThenWinWithBothItems()
+    {
+        var run = Play("click Btn_Start; click go_Tra_RobberNormal; wait 5; show; click Btn_Retry; click image_Loop; click image_Wukong; show; wait 2; show; click go_Tra_RobberNormal; wait 10; show",
+            PlayerRun.SaveWith(AppConst.KeyLevelNow, "1"));
+        var s = Shows(run);
+        Assert.Contains("\"Level Failed\"", s[0]);
+        Assert.Equal("True", Saved(run, "L1A2"));
+        Assert.Contains("L1Loop", s[1]);
+        Assert.Contains("L1Wukong", s[1]);
+        Assert.DoesNotContain("L1Loop", s[2]);
+        Assert.Contains("image_WukongLoop", s[2]);
+        Assert.Contains("\"Level Cleared!\"", s[3]);
+        Assert.Equal("True", Saved(run, "L1A0"));
+        Assert.Equal("2", Saved(run, AppConst.KeyLevelNow));
+    }
+
+    [Fact]
+    public void BagSelectsByClickAndUsesByDrag()
+    {
+        var run = Play("click Btn_Start; click image_Loop; wait 1; click L1Loop; show; click L1Loop; show; click image_WukongHead; wait 1; show; drag L1Loop image_WukongHead; wait 1; show",
+            PlayerRun.SaveWith(AppConst.KeyLevelNow, "1"));
+        var s = Shows(run);
+        Assert.Contains("BagText \"Golden Loop\"", s[0]);
+        Assert.Contains("BagText \"\"", s[1]);
+        Assert.Contains("L1Loop", s[2]);
+        Assert.DoesNotContain("image_WukongLoop", s[2]);
+        Assert.DoesNotContain("L1Loop", s[3]);
+        Assert.Contains("image_WukongLoop", s[3]);
+    }
+
+    [Fact]
+    public void HintsShowPagesAndLetPlayGoOn()
+    {
+        var run = Play("click Btn_Start; click Btn_Help; show; click Btn_HintClose; click go_Tra_Talisman; wait 10; click Btn_Next; click Btn_Help; show; click Btn_HintNext; show; click Btn_HintPrev; show; click Btn_HintClose; click go_Tra_RobberNormal; wait 5; show");
+        var s = Shows(run);
+        Assert.Contains("\"Tear off the talisman on the mountain to free Wukong.\"", s[0]);
+        Assert.Contains("\"Pick up the golden loop.\"", s[1]);
+        Assert.Contains("\"Put the golden loop on Wukong's head.\"", s[2]);
+        Assert.Contains("\"Pick up the golden loop.\"", s[3]);
+        Assert.DoesNotContain("Window_Hint", s[4]);
+        Assert.Contains("\"Level Failed\"", s[4]);
+    }
+
+    [Fact]
+    public void EarnedAchievementOpensItsPicture()
+    {
+        var s = Shows(Play("click Btn_Start; click go_Tra_Talisman; wait 10; click Btn_Home; click Btn_Achievement0; show"))[0];
+        Assert.Contains("[L0A0]", s.Substring(s.IndexOf("Window_Achievement")));
+    }
+
+    [Fact]
+    public void ThirdResultAsksForInterstitialAndPlayGoesOn()
+    {
+        var run = Play("click Btn_Start; click image_ShortCut; wait 4; click Btn_Retry; show", PlayerRun.SaveWith(AppConst.KeyResultCount, "2"));
+        Assert.Equal("3", Saved(run, AppConst.KeyResultCount));
+        Assert.Contains("image_ShortCut", Shows(run)[0]);
+        Assert.DoesNotContain("Window_Result", Shows(run)[0]);
+    }
+
+    [Fact]
+    public void PauseAfterAnAdFreezesTheGameUntilResume()
+    {
+        var run = Play("click Btn_Start; click go_Tra_RobberNormal; wait 5; click Btn_Retry; click image_Loop; click image_Wukong; pause; wait 3; show; resume; wait 2; show",
+            PlayerRun.SaveWith(AppConst.KeyLevelNow, "1", AppConst.KeyResultCount, "2"), "--ads-ready");
+        var s = Shows(run);
+        Assert.Equal("", Saved(run, AppConst.KeyResultCount));
+        Assert.Contains("L1Wukong", s[0]);
+        Assert.DoesNotContain("L1Wukong", s[1]);
+        Assert.Contains("image_WukongLoop", s[1]);
+    }
+}
