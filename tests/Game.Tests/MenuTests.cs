@@ -28,13 +28,13 @@ public class MenuTests
     [Fact]
     public void NextPrevBrowseUnlockedLevelsThenMoreGames()
     {
-        var r = PlayerRun.Play("click Btn_Prev\nclick Btn_Next\nshow\nclick Btn_Next\nclick Btn_Next\nshow\nclick Btn_Next\nclick Btn_Start\nclick Btn_Prev\nshow",
+        var r = PlayerRun.Play("show\nclick Btn_Prev\nclick Btn_Prev\nshow\nclick Btn_Prev\nclick Btn_Next\nshow\nclick Btn_Next\nclick Btn_Next\nshow\nclick Btn_Next\nclick Btn_Start",
             PlayerRun.SaveWith(AppConst.KeyLevelNow, "2"));
         r.NoErrors();
         Assert.Contains("refused: Btn_Prev", r.Out);
         Assert.Contains("refused: Btn_Next", r.Out);
         Assert.Contains("OpenURL: " + AppConst.MoreGameUrl, r.Out);
-        Assert.Equal(new[] { "LevelNameText \"Level 2\"", "LevelNameText \"More Games\"", "LevelNameText \"Level 3\"" }, Names(r));
+        Assert.Equal(new[] { "Level 3", "Level 1", "Level 2", "More Games" }.Select(n => $"LevelNameText \"{n}\""), Names(r));
     }
 
     [Fact]

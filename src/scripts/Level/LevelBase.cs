@@ -26,10 +26,10 @@ public class LevelBase : MonoBehaviour
     {
         SoundManager.Instance.StopEffectLoop();
     }
-    public void Success(int star, int type, float delay, Action callback = null) { Over(true, delay, callback); }
-    public void Failed(int star, int type, float delay, Action callback = null) { Over(false, delay, callback); }
-    public void Success(bool star, int type, float delay, Action callback = null) { Over(true, delay, callback); }
-    public void Failed(bool star, int type, float delay, Action callback = null) { Over(false, delay, callback); }
+    public void Success(int a, int b, float delay, Action callback = null) { Over(true, delay, callback); }
+    public void Failed(int a, int b, float delay, Action callback = null) { Over(false, delay, callback); }
+    public void Success(bool a, int b, float delay, Action callback = null) { Over(true, delay, callback); }
+    public void Failed(bool a, int b, float delay, Action callback = null) { Over(false, delay, callback); }
     void Over(bool win, float delay, Action callback)
     {
         if (m_IsOver || !this)
