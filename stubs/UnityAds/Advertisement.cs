@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements): no ad is ever loaded; a shown ad finishes at once.
+// Stand-in for Unity Ads (UnityEngine.Advertisements): no ad is ever loaded; a shown ad finishes on the next frame.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -16,6 +16,19 @@ namespace UnityEngine.Advertisements
         public static bool TestReady;
         public static void Initialize(string gameId) { }
         public static bool IsReady(string placementId) => TestReady;
-        public static void Show(string placementId, ShowOptions showOptions) => showOptions.resultCallback?.Invoke(ShowResult.Finished);
+        public static void Show(string placementId, ShowOptions showOptions)
+        {
+            new GameObject("[Ad]") { hideFlags = HideFlags.HideAndDontSave }.AddComponent<AdShow>().m_Options = showOptions;
+        }
+    }
+
+    class AdShow : MonoBehaviour
+    {
+        internal ShowOptions m_Options;
+        void Update()
+        {
+            Destroy(gameObject);
+            m_Options.resultCallback?.Invoke(ShowResult.Finished);
+        }
     }
 }

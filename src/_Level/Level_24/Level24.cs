@@ -134,7 +134,7 @@ public class Level24 : LevelBase
             {
                 gameObject.SetActive(true);
             }
-            windowBag.UnSelectItem();
+            if (windowBag.IsSelect("L24MobilePhone")) windowBag.UnSelectItem();
         }).AppendInterval(0.4f)
             .AppendCallback(delegate
             {

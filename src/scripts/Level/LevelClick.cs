@@ -13,7 +13,8 @@ public class LevelClick : MonoBehaviour, IPointerClickHandler, IDropHandler
         var level = WindowManager.Instance.GetWindow<Window_Game>(WindowName.Window_Game).m_LevelNow;
         if (string.IsNullOrEmpty(m_NeedItem) ? drop : !level.m_WindowBag.IsSelect(m_NeedItem))
             return;
-        level.m_OperationDic[m_Method] = true;
+        if (!string.IsNullOrEmpty(m_Method))
+            level.m_OperationDic[m_Method] = true;
         if (!string.IsNullOrEmpty(m_NeedItem))
             level.m_WindowBag.DeleteItem(m_NeedItem);
         if (!string.IsNullOrEmpty(m_GetItem))
@@ -21,6 +22,7 @@ public class LevelClick : MonoBehaviour, IPointerClickHandler, IDropHandler
             level.m_WindowBag.GetItem(m_GetItem, true, transform.position);
             gameObject.SetActive(false);
         }
-        level.GetType().GetMethod(m_Method).Invoke(level, null);
+        if (!string.IsNullOrEmpty(m_Method))
+            level.GetType().GetMethod(m_Method).Invoke(level, null);
     }
 }
