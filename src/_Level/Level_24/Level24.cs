@@ -134,7 +134,7 @@ public class Level24 : LevelBase
             {
                 gameObject.SetActive(true);
             }
-            if (windowBag.IsSelect("L24MobilePhone")) windowBag.UnSelectItem();
+            windowBag.UnSelectItem();
         }).AppendInterval(0.4f)
             .AppendCallback(delegate
             {

@@ -6,6 +6,7 @@ public class LevelClick : MonoBehaviour, IPointerClickHandler, IDropHandler
     public string m_Method;
     public string m_GetItem;
     public string m_NeedItem;
+    public bool m_KeepItem;
     public void OnPointerClick(PointerEventData eventData) { Use(false); }
     public void OnDrop(PointerEventData eventData) { Use(true); }
     void Use(bool drop)
@@ -15,7 +16,7 @@ public class LevelClick : MonoBehaviour, IPointerClickHandler, IDropHandler
             return;
         if (!string.IsNullOrEmpty(m_Method))
             level.m_OperationDic[m_Method] = true;
-        if (!string.IsNullOrEmpty(m_NeedItem))
+        if (!string.IsNullOrEmpty(m_NeedItem) && !m_KeepItem)
             level.m_WindowBag.DeleteItem(m_NeedItem);
         if (!string.IsNullOrEmpty(m_GetItem))
         {
