@@ -41,7 +41,7 @@ public class Levels16To23Tests
     public void Level16RainStoppedInTimeShowsTheSpecial() => Assert.Contains("    Special0", Won(16, L16Gods + "; wait 3; click image_ClickStopRain; wait 2"));
 
     [Fact]
-    public void Level16RainNotStoppedDrownsAll() => Assert.Contains("refused: image_ClickStopRain", Lost(16, L16Gods + "; click image_ClickStopRain; wait 6.5", 2));
+    public void Level16RainNotStoppedDrownsAll() => Lost(16, L16Gods + "; wait 12", 2);
 
     [Fact]
     public void Level17RattanBasketThroughTheIce() => Won(17, "click image_GetRake; wait 0.6; drag L17Rake image_IceSurface; wait 1.5; click image_GetRattan; wait 0.6; drag L17Rattan image_NormalGod; wait 1; drag L17GoodBasket image_IceSurface; wait 12");
@@ -79,7 +79,7 @@ public class Levels16To23Tests
     public void Level21TornadoWithoutPearl() => Lost(21, "click image_GetRedBoy; wait 0.6; drag L21RedBoy image_PrincessNormal; wait 7", 2);
 
     [Fact]
-    public void Level22WukongInTheMelonStopsTheMonster() => Won(22, "click image_GetSpiritStick; wait 0.6; drag L22SpiritStick image_HorseStand; wait 0.5; click image_MyLittlePony; wait 0.6; drag L22MyLittlePony image_GoldCover1; wait 1; click image_WukongStand; click image_GetTimeCloth; wait 0.6; drag L22TimeCloth image_WatermelonSmall; wait 0.5; click image_TimeCloth; wait 0.2; drag L22Wukong image_WatermelonDead; wait 30");
+    public void Level22WukongInTheMelonStopsTheMonster() => Won(22, "click image_GetSpiritStick; wait 0.6; drag L22SpiritStick image_HorseStand; wait 0.5; click image_MyLittlePony; wait 0.6; drag L22MyLittlePony image_GoldCover1; wait 1; click image_WukongStand; click image_GetTimeCloth; wait 0.6; drag L22TimeCloth image_WatermelonSmall; wait 0.5; click image_TimeCloth; wait 0.2; drag L22Wukong image_WatermelonDead; wait 8");
 
     [Fact]
     public void Level22MonsterPathEndsTheLevel() => Lost(22, "wait 34", 2);

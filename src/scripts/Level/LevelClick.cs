@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -7,7 +8,13 @@ public class LevelClick : MonoBehaviour, IPointerClickHandler, IDropHandler
     public string m_GetItem;
     public string m_NeedItem;
     public bool m_KeepItem;
-    public void OnPointerClick(PointerEventData eventData) { Use(false); }
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        var clicks = gameObject.GetComponents<LevelClick>();
+        var bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
+        if (clicks[0] == this)
+            (Array.Find(clicks, c => !string.IsNullOrEmpty(c.m_NeedItem) && bag.IsSelect(c.m_NeedItem)) ?? Array.Find(clicks, c => string.IsNullOrEmpty(c.m_NeedItem)))?.Use(false);
+    }
     public void OnDrop(PointerEventData eventData) { Use(true); }
     void Use(bool drop)
     {
