@@ -1,39 +1,8 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Text.Json;
+using static PlayerRun;
 using Xunit;
 
 public class Levels16To23Tests
 {
-    // Starts level n from a save that reaches it; returns the output and the saved keys.
-    static (string Out, Dictionary<string, string> Saved) Play(int n, string commands, string save = null, params string[] options)
-    {
-        var run = PlayerRun.Play(("click Btn_Start; " + commands + "; show").Replace("; ", "\n"), save ?? PlayerRun.SaveWith(AppConst.KeyLevelNow, n.ToString()), options);
-        run.NoErrors();
-        var json = JsonDocument.Parse(Convert.FromBase64String(File.ReadAllText(Path.Combine(run.Save, AppConst.GameGlobalFile)))).RootElement;
-        return (run.Out, json.GetProperty("keys").EnumerateArray().Zip(json.GetProperty("values").EnumerateArray()).ToDictionary(p => p.First.GetString(), p => p.Second.GetString()));
-    }
-
-    static string Won(int n, string commands, string save = null, params string[] options)
-    {
-        var (o, s) = Play(n, commands, save, options);
-        Assert.Contains("Txt_Result \"Level Cleared!\"", o);
-        Assert.Equal("True", s[$"L{n}A0"]);
-        Assert.Equal((n + 1).ToString(), s[AppConst.KeyLevelNow]);
-        return o;
-    }
-
-    static string Lost(int n, string commands, int? achievement)
-    {
-        var (o, s) = Play(n, commands);
-        Assert.Contains("Txt_Result \"Level Failed\"", o);
-        Assert.Equal(achievement?.ToString(), s.Keys.SingleOrDefault(k => k.StartsWith($"L{n}A"))?.Substring($"L{n}A".Length));
-        Assert.Equal(n.ToString(), s[AppConst.KeyLevelNow]);
-        return o;
-    }
-
     // Level16 up to the third god: the rain starts 0.3 s after the kettle lands.
     const string L16Gods = "click image_CloundSkyRight; wait 1.2; click image_GetOpener; wait 0.6; drag L16Opener image_RightDoor; wait 1; click image_GetCD; wait 0.6; click image_ClickRadio; wait 1.5; drag L16RadioLoud image_SetRadio; wait 0.5; click image_GetKey; wait 0.6; drag L16Key image_LeftDoor; wait 1; click image_GetFan; wait 0.6; drag L16Fan image_SetFan; wait 0.5; click image_GetKettle; wait 0.6; drag L16Kettle image_SetKettle";
 
@@ -59,7 +28,7 @@ public class Levels16To23Tests
     public void Level19ShopChickenAndCloudWithStepHint()
     {
         var o = Won(19, "click image_ClickBasket; wait 0.6; click image_ClickBasket; wait 4; click image_ClickClound; wait 1.2; click image_ClickClound; wait 1.2; click Btn_Help; click Btn_CWYes; show; click Btn_HintClose; click image_getChicken; wait 0.6; click image_ClickClound2; wait 0.6; drag L19Chicken image_ClickCloundFight2; wait 0.5; drag L19Clound image_ClickWukong1; wait 4",
-            PlayerRun.SaveWith(AppConst.KeyLevelNow, "19", AppConst.KeyAppraise, "True"), "--ads-ready");
+            SaveWith(AppConst.KeyLevelNow, "19", AppConst.KeyAppraise, "True"), "--ads-ready");
         Assert.Contains("HintText \"Pick up the chicken, then tap the cloud once more to take it.\"", o);
     }
 

@@ -1,37 +1,13 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
+using static PlayerRun;
 using Xunit;
 
 public class Levels24To30Tests
 {
-    // Starts level n from a save that reaches it (hints unlocked); returns the output and the saved keys.
-    static (string Out, Dictionary<string, string> Saved) Play(int n, string commands)
-    {
-        var run = PlayerRun.Play(("click Btn_Start; " + commands).Replace("; ", "\n"), PlayerRun.SaveWith(AppConst.KeyLevelNow, n.ToString(), AppConst.KeyGetHint, "True"));
-        run.NoErrors();
-        var json = JsonDocument.Parse(Convert.FromBase64String(File.ReadAllText(Path.Combine(run.Save, AppConst.GameGlobalFile)))).RootElement;
-        return (run.Out, json.GetProperty("keys").EnumerateArray().Zip(json.GetProperty("values").EnumerateArray()).ToDictionary(p => p.First.GetString(), p => p.Second.GetString()));
-    }
-
-    static string Won(int n, string commands)
-    {
-        var (o, s) = Play(n, commands + "; show");
-        Assert.Contains("Txt_Result \"Level Cleared!\"", o);
-        Assert.Equal("True", s[$"L{n}A0"]);
-        Assert.Equal((n + 1).ToString(), s[AppConst.KeyLevelNow]);
-        return o;
-    }
-
-    static void Lost(int n, string commands, int achievement)
-    {
-        var (o, s) = Play(n, commands + "; show");
-        Assert.Contains("Txt_Result \"Level Failed\"", o);
-        Assert.Equal("True", s[$"L{n}A{achievement}"]);
-        Assert.Equal(n.ToString(), s[AppConst.KeyLevelNow]);
-    }
+    // A save that reaches level n with hints unlocked.
+    static string Hinted(int n) => SaveWith(AppConst.KeyLevelNow, n.ToString(), AppConst.KeyGetHint, "True");
+    static string Won(int n, string commands) => PlayerRun.Won(n, commands, Hinted(n));
+    static void Lost(int n, string commands, int achievement) => PlayerRun.Lost(n, commands, achievement, Hinted(n));
 
     const string Hint = "click Btn_Help; show; click Btn_HintClose";
     const string Level30Win = "click image_GodList; wait 8.5; click image_GodList; wait 0.6; drag L30GodList image_WukongStand; wait 31; show; wait 7; click Btn_Finish; wait 1";
@@ -102,7 +78,7 @@ public class Levels24To30Tests
     [Fact]
     public void AfterTheLastLevelTheMenuShowsGameFinish()
     {
-        var (o, _) = Play(30, Level30Win + "; click Btn_Next; show; click Btn_Next; show; click Btn_Start");
+        var o = Level(30, Level30Win + "; click Btn_Next; show; click Btn_Next; show; click Btn_Start", Hinted(30)).Out;
         var menu = o[o.LastIndexOf("> click Btn_Finish")..];
         Assert.Contains("LevelNameText \"Level 31\"", menu);
         Assert.DoesNotContain("  L30\n", menu);

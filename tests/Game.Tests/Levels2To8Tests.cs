@@ -1,37 +1,8 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Text.Json;
+using static PlayerRun;
 using Xunit;
 
 public class Levels2To8Tests
 {
-    // Starts level n from a save that reaches it; returns the output and the saved keys.
-    static (string Out, Dictionary<string, string> Saved) Play(int n, string commands, string save = null, params string[] options)
-    {
-        var run = PlayerRun.Play(("click Btn_Start; " + commands).Replace("; ", "\n"), save ?? PlayerRun.SaveWith(AppConst.KeyLevelNow, n.ToString()), options);
-        run.NoErrors();
-        var json = JsonDocument.Parse(Convert.FromBase64String(File.ReadAllText(Path.Combine(run.Save, AppConst.GameGlobalFile)))).RootElement;
-        return (run.Out, json.GetProperty("keys").EnumerateArray().Zip(json.GetProperty("values").EnumerateArray()).ToDictionary(p => p.First.GetString(), p => p.Second.GetString()));
-    }
-
-    static void Won(int n, string commands)
-    {
-        var (o, s) = Play(n, commands + "; show");
-        Assert.Contains("Txt_Result \"Level Cleared!\"", o);
-        Assert.Equal("True", s[$"L{n}A0"]);
-        Assert.Equal((n + 1).ToString(), s[AppConst.KeyLevelNow]);
-    }
-
-    static void Lost(int n, string commands, int achievement)
-    {
-        var (o, s) = Play(n, commands + "; show");
-        Assert.Contains("Txt_Result \"Level Failed\"", o);
-        Assert.Equal("True", s[$"L{n}A{achievement}"]);
-        Assert.Equal(n.ToString(), s[AppConst.KeyLevelNow]);
-    }
-
     [Fact]
     public void Level2StonesFellTheDragon() => Won(2, "click image_Stone1; wait 1; drag L2Stone1 imageClickDragon; wait 1; click imageClickHorse; wait 1.5; click imageGetStone2; wait 1; drag L2Stone2 imageClickDragon; wait 1.5; click image_DragonFaint; wait 6.5");
 
@@ -41,15 +12,15 @@ public class Levels2To8Tests
     [Fact]
     public void Level2LockedHintAsksForAdsAndThirdAdUnlocksAll()
     {
-        var (o, _) = Play(2, "click Btn_Help; show; click Btn_CWYes; show");
+        var o = Level(2, "click Btn_Help; show; click Btn_CWYes; show").Out;
         Assert.Contains("CWContent \"Watch a video to unlock this hint?\"", o);
         Assert.Contains("CWContent \"The video is not ready yet. Please try again later.\"", o);
         Assert.DoesNotContain("HintText", o);
-        var (ads, s) = Play(2, "click Btn_Help; click Btn_CWYes; show; click Btn_HintNext; click Btn_HintNext; show",
-            PlayerRun.SaveWith(AppConst.KeyLevelNow, "2", AppConst.KeyAppraise, "True"), "--ads-ready");
-        Assert.Contains("HintText \"Pick up the stone and throw it at the dragon.\"", ads);
-        Assert.Contains("FloatText \"All hints for this level unlocked\"", ads);
-        Assert.Equal("True", s["L2H3"]);
+        var ads = Level(2, "click Btn_Help; click Btn_CWYes; show; click Btn_HintNext; click Btn_HintNext; show",
+            SaveWith(AppConst.KeyLevelNow, "2", AppConst.KeyAppraise, "True"), "--ads-ready");
+        Assert.Contains("HintText \"Pick up the stone and throw it at the dragon.\"", ads.Out);
+        Assert.Contains("FloatText \"All hints for this level unlocked\"", ads.Out);
+        Assert.Equal("True", ads.Saved("L2H3"));
     }
 
     [Fact]
@@ -85,11 +56,11 @@ public class Levels2To8Tests
     [Fact]
     public void Level8HolyWaterWinsAndTimerLeavesItAWin()
     {
-        var (o, s) = Play(8, "click image_BaseballBat; wait 0.6; drag L8BaseballBat rideGod; wait 2; click powerPill; click image_Wukong; click image_Sha; click image_Pig; wait 0.6; drag L8Wukong setBrotherImage; drag L8Pig setBrotherImage; drag L8Sha setBrotherImage; wait 0.5; drag L8PowerPill clickBrother; wait 3.5; click image_HolyWater; wait 0.6; drag L8HolyWater successTree; wait 40; show");
-        Assert.Contains("Txt_Result \"Level Cleared!\"", o);
-        Assert.Equal("True", s["L8A0"]);
-        Assert.False(s.ContainsKey("L8A1"));
-        Assert.Equal("9", s[AppConst.KeyLevelNow]);
+        var r = Level(8, "click image_BaseballBat; wait 0.6; drag L8BaseballBat rideGod; wait 2; click powerPill; click image_Wukong; click image_Sha; click image_Pig; wait 0.6; drag L8Wukong setBrotherImage; drag L8Pig setBrotherImage; drag L8Sha setBrotherImage; wait 0.5; drag L8PowerPill clickBrother; wait 3.5; click image_HolyWater; wait 0.6; drag L8HolyWater successTree; wait 40; show");
+        Assert.Contains("Txt_Result \"Level Cleared!\"", r.Out);
+        Assert.Equal("True", r.Saved("L8A0"));
+        Assert.Null(r.Saved("L8A1"));
+        Assert.Equal("9", r.Saved(AppConst.KeyLevelNow));
     }
 
     [Fact]

@@ -1,37 +1,8 @@
-using System;
-using System.IO;
-using System.Linq;
-using System.Text.Json;
+using static PlayerRun;
 using Xunit;
 
 public class Levels9To15Tests
 {
-    // Starts level n from a save that reaches it, plays the commands, shows the screen; returns the output and the saved value of key.
-    static (string Out, Func<string, string> Saved) Play(int n, string commands)
-    {
-        var run = PlayerRun.Play(("click Btn_Start; " + commands + "; show").Replace("; ", "\n"), PlayerRun.SaveWith(AppConst.KeyLevelNow, n.ToString()));
-        run.NoErrors();
-        var json = JsonDocument.Parse(Convert.FromBase64String(File.ReadAllText(Path.Combine(run.Save, AppConst.GameGlobalFile)))).RootElement;
-        var keys = json.GetProperty("keys").EnumerateArray().Select(k => k.GetString()).ToList();
-        return (run.Out, key => keys.IndexOf(key) is int i and >= 0 ? json.GetProperty("values")[i].GetString() : null);
-    }
-
-    static void Won(int n, string commands)
-    {
-        var (o, saved) = Play(n, commands);
-        Assert.Contains("Txt_Result \"Level Cleared!\"", o);
-        Assert.Equal("True", saved($"L{n}A0"));
-        Assert.Equal((n + 1).ToString(), saved(AppConst.KeyLevelNow));
-    }
-
-    static void Lost(int n, string commands, int achievement)
-    {
-        var (o, saved) = Play(n, commands);
-        Assert.Contains("Txt_Result \"Level Failed\"", o);
-        Assert.Equal("True", saved($"L{n}A{achievement}"));
-        Assert.Equal(n.ToString(), saved(AppConst.KeyLevelNow));
-    }
-
     [Fact]
     public void Level9RoosterCrowsAfterTheSkyTurns() => Won(9, "click image_GirlFood; wait 1; drag L9Food image_NormalTree; wait 8; click image_ClickSkySuccess; wait 5; click image_Chicken; wait 8");
 

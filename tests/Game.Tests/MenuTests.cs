@@ -1,20 +1,10 @@
-using System;
 using System.IO;
 using System.Linq;
-using System.Text;
-using System.Text.Json;
 using Xunit;
 
 public class MenuTests
 {
     static string[] Names(PlayerRun r) => r.Out.Split('\n').Where(l => l.Contains("LevelNameText")).Select(l => l.Trim()).ToArray();
-
-    static string Saved(PlayerRun r, string key)
-    {
-        var json = JsonDocument.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(File.ReadAllText(Path.Combine(r.Save, AppConst.GameGlobalFile)))));
-        var keys = json.RootElement.GetProperty("keys").EnumerateArray().Select(k => k.GetString()).ToList();
-        return json.RootElement.GetProperty("values")[keys.IndexOf(key)].GetString();
-    }
 
     [Fact]
     public void StartOpensMainMenuAtLevel1()
@@ -41,7 +31,7 @@ public class MenuTests
     public void SettingsChangeVolumesAndLanguageAndKeepThem()
     {
         var r = PlayerRun.Play("click Btn_Setting\nclick Btn_BGM\nclick Btn_Effect\nclick Btn_Language\nclick Btn_Language\nshow");
-        Assert.Equal(("0", "0"), (Saved(r, AppConst.KeySoundBGM), Saved(r, AppConst.KeySoundEffect)));
+        Assert.Equal(("0", "0"), (r.Saved(AppConst.KeySoundBGM), r.Saved(AppConst.KeySoundEffect)));
         var again = PlayerRun.Play("click Btn_Setting\nshow", r.Save);
         foreach (var run in new[] { r, again })
         {
@@ -83,7 +73,7 @@ public class MenuTests
     public void SaveFileIsWrittenAndReadBack()
     {
         var r = PlayerRun.Play("click Btn_Setting\nclick Btn_Language");
-        Assert.Equal("3", Saved(r, AppConst.KeyLanguage));
+        Assert.Equal("3", r.Saved(AppConst.KeyLanguage));
         var again = PlayerRun.Play("show", r.Save);
         again.NoErrors();
         Assert.Equal(new[] { "LevelNameText \"ステージ1\"" }, Names(again));

@@ -1,20 +1,10 @@
-using System;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
 using Xunit;
 
 public class PlayLoopTests
 {
     // What each `show` printed, in order.
     static string[] Shows(PlayerRun run) => run.Out.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray();
-
-    static string Saved(PlayerRun run, string key)
-    {
-        var root = JsonDocument.Parse(Convert.FromBase64String(File.ReadAllText(Path.Combine(run.Save, AppConst.GameGlobalFile)))).RootElement;
-        int i = root.GetProperty("keys").EnumerateArray().Select(k => k.GetString()).ToList().IndexOf(key);
-        return i < 0 ? null : root.GetProperty("values")[i].GetString();
-    }
 
     static PlayerRun Play(string commands, string save = null, params string[] options)
     {
@@ -30,8 +20,8 @@ public class PlayLoopTests
         var s = Shows(run);
         Assert.Contains("\"Level Cleared!\"", s[0]);
         Assert.Contains("Achievement0 [L0A0]", s[0]);
-        Assert.Equal("True", Saved(run, "L0A0"));
-        Assert.Equal("1", Saved(run, AppConst.KeyLevelNow));
+        Assert.Equal("True", run.Saved("L0A0"));
+        Assert.Equal("1", run.Saved(AppConst.KeyLevelNow));
         Assert.Contains("  L1\n", s[1]);
         Assert.DoesNotContain("Window_Result", s[1]);
     }
@@ -48,33 +38,31 @@ public class PlayLoopTests
         Assert.Contains("\"Level Failed\"", s[2]);
         Assert.Contains("Btn_Start", s[3]);
         Assert.DoesNotContain("  L0\n", s[3]);
-        Assert.Equal("True", Saved(run, "L0A2"));
-        Assert.Equal("True", Saved(run, "L0A1"));
-        Assert.Null(Saved(run, AppConst.KeyLevelNow));
+        Assert.Equal("True", run.Saved("L0A2"));
+        Assert.Equal("True", run.Saved("L0A1"));
+        Assert.Null(run.Saved(AppConst.KeyLevelNow));
     }
 
     [Fact]
     public void Level1LossWithoutLoopThenWinWithBothItems()
     {
-        var run = Play("click Btn_Start; click go_Tra_RobberNormal; wait 5; show; click Btn_Retry; click image_Loop; click image_Wukong; show; wait 2; show; click go_Tra_RobberNormal; wait 10; show",
-            PlayerRun.SaveWith(AppConst.KeyLevelNow, "1"));
+        var run = PlayerRun.Level(1, "click go_Tra_RobberNormal; wait 5; show; click Btn_Retry; click image_Loop; click image_Wukong; show; wait 2; show; click go_Tra_RobberNormal; wait 10; show");
         var s = Shows(run);
         Assert.Contains("\"Level Failed\"", s[0]);
-        Assert.Equal("True", Saved(run, "L1A2"));
+        Assert.Equal("True", run.Saved("L1A2"));
         Assert.Contains("L1Loop", s[1]);
         Assert.Contains("L1Wukong", s[1]);
         Assert.DoesNotContain("L1Loop", s[2]);
         Assert.Contains("image_WukongLoop", s[2]);
         Assert.Contains("\"Level Cleared!\"", s[3]);
-        Assert.Equal("True", Saved(run, "L1A0"));
-        Assert.Equal("2", Saved(run, AppConst.KeyLevelNow));
+        Assert.Equal("True", run.Saved("L1A0"));
+        Assert.Equal("2", run.Saved(AppConst.KeyLevelNow));
     }
 
     [Fact]
     public void BagSelectsByClickAndUsesByDrag()
     {
-        var run = Play("click Btn_Start; click image_Loop; wait 1; click L1Loop; show; click L1Loop; show; click image_WukongHead; wait 1; show; drag L1Loop image_WukongHead; wait 1; show",
-            PlayerRun.SaveWith(AppConst.KeyLevelNow, "1"));
+        var run = PlayerRun.Level(1, "click image_Loop; wait 1; click L1Loop; show; click L1Loop; show; click image_WukongHead; wait 1; show; drag L1Loop image_WukongHead; wait 1; show");
         var s = Shows(run);
         Assert.Contains("BagText \"Golden Loop\"", s[0]);
         Assert.Contains("BagText \"\"", s[1]);
@@ -108,7 +96,7 @@ public class PlayLoopTests
     public void ThirdResultAsksForInterstitialAndPlayGoesOn()
     {
         var run = Play("click Btn_Start; click image_ShortCut; wait 4; click Btn_Retry; show", PlayerRun.SaveWith(AppConst.KeyResultCount, "2"));
-        Assert.Equal("3", Saved(run, AppConst.KeyResultCount));
+        Assert.Equal("3", run.Saved(AppConst.KeyResultCount));
         Assert.Contains("image_ShortCut", Shows(run)[0]);
         Assert.DoesNotContain("Window_Result", Shows(run)[0]);
     }
@@ -116,10 +104,10 @@ public class PlayLoopTests
     [Fact]
     public void PauseAfterAnAdFreezesTheGameUntilResume()
     {
-        var run = Play("click Btn_Start; click go_Tra_RobberNormal; wait 5; click Btn_Retry; click image_Loop; click image_Wukong; pause; wait 3; show; resume; wait 2; show",
+        var run = PlayerRun.Level(1, "click go_Tra_RobberNormal; wait 5; click Btn_Retry; click image_Loop; click image_Wukong; pause; wait 3; show; resume; wait 2; show",
             PlayerRun.SaveWith(AppConst.KeyLevelNow, "1", AppConst.KeyResultCount, "2"), "--ads-ready");
         var s = Shows(run);
-        Assert.Equal("", Saved(run, AppConst.KeyResultCount));
+        Assert.Equal("", run.Saved(AppConst.KeyResultCount));
         Assert.Contains("L1Wukong", s[0]);
         Assert.DoesNotContain("L1Wukong", s[1]);
         Assert.Contains("image_WukongLoop", s[1]);

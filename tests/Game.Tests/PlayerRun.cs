@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.Json;
 using Xunit;
 
 // Runs the player (TestPlayer.dll) as its own process: one game per process, as GameDataManager keeps static state.
@@ -39,4 +41,40 @@ public class PlayerRun
     }
 
     public void NoErrors() => Assert.DoesNotContain("[Error]", Out + Err);
+
+    // The save file's keys and values.
+    public Dictionary<string, string> SavedKeys()
+    {
+        var json = JsonDocument.Parse(Convert.FromBase64String(File.ReadAllText(Path.Combine(Save, AppConst.GameGlobalFile)))).RootElement;
+        return json.GetProperty("keys").EnumerateArray().Zip(json.GetProperty("values").EnumerateArray()).ToDictionary(p => p.First.GetString(), p => p.Second.GetString());
+    }
+
+    public string Saved(string key) => SavedKeys().GetValueOrDefault(key);
+
+    // Starts level n from a save that reaches it (unless save is given) and plays the commands, "; " between them.
+    public static PlayerRun Level(int n, string commands, string save = null, params string[] options)
+    {
+        var run = Play(("click Btn_Start; " + commands).Replace("; ", "\n"), save ?? SaveWith(AppConst.KeyLevelNow, n.ToString()), options);
+        run.NoErrors();
+        return run;
+    }
+
+    public static string Won(int n, string commands, string save = null, params string[] options)
+    {
+        var run = Level(n, commands + "; show", save, options);
+        Assert.Contains("Txt_Result \"Level Cleared!\"", run.Out);
+        Assert.Equal("True", run.Saved($"L{n}A0"));
+        Assert.Equal((n + 1).ToString(), run.Saved(AppConst.KeyLevelNow));
+        return run.Out;
+    }
+
+    // The loss earns this level's achievement only (none when null).
+    public static string Lost(int n, string commands, int? achievement, string save = null)
+    {
+        var run = Level(n, commands + "; show", save);
+        Assert.Contains("Txt_Result \"Level Failed\"", run.Out);
+        Assert.Equal(achievement == null ? new string[0] : new[] { $"L{n}A{achievement}=True" }, run.SavedKeys().Where(p => p.Key.StartsWith($"L{n}A")).Select(p => $"{p.Key}={p.Value}"));
+        Assert.Equal(n.ToString(), run.Saved(AppConst.KeyLevelNow));
+        return run.Out;
+    }
 }
