@@ -1,19 +1,11 @@
 // Stand-in for DOTween (DG.Tweening): tweens, sequences, eases, their settings and controls, and the hidden updater.
 using System;
 using System.Collections.Generic;
-using DG.Tweening.Core;
 using UnityEngine;
-
-namespace DG.Tweening.Core
-{
-    public delegate T DOGetter<out T>();
-    public delegate void DOSetter<in T>(T pNewValue);
-}
 
 namespace DG.Tweening
 {
-    public delegate void TweenCallback();
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InQuart, OutQuart, InOutQuart, InBack, OutBack, InOutBack, InElastic, OutElastic, InOutElastic }
+    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InQuart, OutQuart, InOutQuart, InBack, OutBack, InOutBack, InElastic }
     public enum LoopType { Restart, Yoyo, Incremental }
     public enum PathType { Linear, CatmullRom }
     public enum RotateMode { Fast, FastBeyond360, LocalAxisAdd }
@@ -21,7 +13,7 @@ namespace DG.Tweening
     public class DOTween
     {
         public static Sequence Sequence() => Updater.Add(new Sequence());
-        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
             => Tweener.Make(null, () => new Vector3(getter(), 0, 0), v => setter(v.x), new Vector3(endValue, 0, 0), duration);
         public static int Pause(object targetOrId) => Updater.ForTarget(targetOrId, t => t.Pause());
     }
@@ -36,7 +28,6 @@ namespace DG.Tweening
             if (inst == null)
             {
                 var go = new GameObject("[DOTween]") { hideFlags = HideFlags.HideAndDontSave };
-                DontDestroyOnLoad(go);
                 inst = go.AddComponent<Updater>();
             }
             inst.tweens.Add(t);
@@ -58,8 +49,8 @@ namespace DG.Tweening
 
     public abstract class Tween
     {
-        public TweenCallback onComplete;
-        internal TweenCallback onKill;
+        public Action onComplete;
+        internal Action onKill;
         internal object target;
         internal float duration, delay, waited, pos;
         internal int loops = 1;
@@ -79,14 +70,14 @@ namespace DG.Tweening
             if (backwards ? p <= 0 : p >= Full) { playing = false; if (!backwards) End(); }
         }
         internal void End() { complete = true; playing = false; Call(onComplete); if (autoKill) this.Kill(); }
-        internal static void Call(TweenCallback c) { try { c?.Invoke(); } catch (Exception e) { Debug.LogException(e); } }
+        internal static void Call(Action c) { try { c?.Invoke(); } catch (Exception e) { Debug.LogException(e); } }
     }
 
     public sealed class Sequence : Tween
     {
-        readonly List<(float at, Tween t, TweenCallback cb)> items = new List<(float, Tween, TweenCallback)>();
+        readonly List<(float at, Tween t, Action cb)> items = new List<(float, Tween, Action)>();
         float prev = -1;
-        internal Sequence Add(float at, Tween t, TweenCallback cb)
+        internal Sequence Add(float at, Tween t, Action cb)
         {
             items.Insert(items.FindLastIndex(x => x.at <= at) + 1, (at, t, cb));
             if (t != null) { Updater.Remove(t); duration = Math.Max(duration, at + t.Full); }
@@ -141,7 +132,7 @@ namespace DG.Tweening
         internal override void Reset() { base.Reset(); if (started) Goto(0); }
         internal static Vector3 Add(Vector3 a, Vector3 b, float k) => new Vector3(a.x + b.x * k, a.y + b.y * k, a.z + b.z * k);
         internal static Vector3 L(Vector3 a, Vector3 b, float t) => Add(a, Add(b, a, -1), t);
-        // Linear, then In/Out/InOut of Sine, Quad, Cubic, Quart, Back, Elastic; Unset is DOTween's default, OutQuad.
+        // Linear, then In/Out/InOut of Sine, Quad, Cubic, Quart, Back, then InElastic; Unset is DOTween's default, OutQuad.
         static float Eval(Ease e, float t)
         {
             if (e == Ease.Linear) return t;
@@ -168,8 +159,8 @@ namespace DG.Tweening
         public static T SetLoops<T>(this T t, int loops) where T : Tween { if (t != null) t.loops = loops == 0 ? 1 : loops; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { if (t != null) t.loopType = loopType; return t.SetLoops(loops); }
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { if (t != null) t.unscaled = isIndependentUpdate; return t; }
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onComplete = action; return t; }
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onKill = action; return t; }
+        public static T OnComplete<T>(this T t, Action action) where T : Tween { if (t != null) t.onComplete = action; return t; }
+        public static T OnKill<T>(this T t, Action action) where T : Tween { if (t != null) t.onKill = action; return t; }
         // Starts from the given value (set at once) and goes to the current one.
         public static T From<T>(this T t) where T : Tweener
         {
@@ -182,7 +173,7 @@ namespace DG.Tweening
             return t;
         }
         public static Sequence Append(this Sequence s, Tween t) => s?.Add(s.duration, t, null);
-        public static Sequence AppendCallback(this Sequence s, TweenCallback callback) => s?.Add(s.duration, null, callback);
+        public static Sequence AppendCallback(this Sequence s, Action callback) => s?.Add(s.duration, null, callback);
         public static Sequence AppendInterval(this Sequence s, float interval) { if (s != null) s.duration += interval; return s; }
         public static Sequence Insert(this Sequence s, float atPosition, Tween t) => s?.Add(atPosition, t, null);
     }

@@ -5,8 +5,11 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public class AssetBundleCreateRequest : AsyncOperation
+    // Done from the frame after it was made on.
+    public class AssetBundleCreateRequest
     {
+        readonly int m_Frame = Time.frameCount;
+        public bool isDone => Time.frameCount > m_Frame;
         public AssetBundle assetBundle { get; internal set; }
     }
 

@@ -64,21 +64,19 @@ namespace UnityEngine
         public static void Click(GameObject go)
         {
             Input.mousePosition = go.transform.position;
-            Handle<IPointerClickHandler>(go, h => h.OnPointerClick(Pointer()));
+            Handle<IPointerClickHandler>(go, h => h.OnPointerClick(new PointerEventData()));
             Input.s_ButtonUp = true;
         }
 
         public static void Drag(GameObject source, GameObject target)
         {
             Input.mousePosition = source.transform.position;
-            Handle<IBeginDragHandler>(source, h => h.OnBeginDrag(Pointer()));
+            Handle<IBeginDragHandler>(source, h => h.OnBeginDrag(new PointerEventData()));
             Step();
             Input.mousePosition = target.transform.position;
-            Handle<IDropHandler>(target, h => h.OnDrop(Pointer()));
+            Handle<IDropHandler>(target, h => h.OnDrop(new PointerEventData()));
             Input.s_ButtonUp = true;
         }
-
-        static PointerEventData Pointer() => new PointerEventData { position = Input.mousePosition };
 
         // The handlers on go, else on its nearest ancestor that has any.
         static void Handle<T>(GameObject go, Action<T> call)

@@ -51,15 +51,6 @@ namespace UnityEngine
         public T GetComponent<T>() => m_Components.OfType<T>().FirstOrDefault();
         public Component GetComponent(Type type) => m_Components.Find(type.IsInstanceOfType);
         public T[] GetComponents<T>() => m_Components.OfType<T>().ToArray();
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t is not null; t = t.m_Parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
-        }
 
         public static GameObject Find(string name) => EngineHost.ActiveObjects().Find(g => g.name == name);
 

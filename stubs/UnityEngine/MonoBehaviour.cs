@@ -60,38 +60,23 @@ namespace UnityEngine
         internal float m_Repeat;
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) => m_Seconds = seconds;
     }
 
-    // Run as a nested routine: it waits while keepWaiting.
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
+    // Run as a nested routine: it waits until its unscaled time has come.
+    public class WaitForSecondsRealtime : IEnumerator
     {
         readonly double m_At;
         public WaitForSecondsRealtime(float time) => m_At = Time.s_Unscaled + time;
-        public override bool keepWaiting => !Time.Due(Time.s_Unscaled, m_At);
+        public object Current => null;
+        public bool MoveNext() => !Time.Due(Time.s_Unscaled, m_At);
+        public void Reset() { }
     }
 
-    // Done from the frame after it was made on.
-    public class AsyncOperation : YieldInstruction
-    {
-        readonly int m_Frame = Time.frameCount;
-        public bool isDone => Time.frameCount > m_Frame;
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour m_Owner;
         internal readonly string m_Name;
@@ -132,9 +117,7 @@ namespace UnityEngine
         {
             switch (y)
             {
-                case Coroutine c: return () => !c.m_Done;
                 case WaitForSeconds w: double at = Time.s_Time + w.m_Seconds; return () => !Time.Due(Time.s_Time, at);
-                case AsyncOperation op: return () => !op.isDone;
                 default: int frame = Time.frameCount; return () => Time.frameCount == frame;
             }
         }

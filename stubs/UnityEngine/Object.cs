@@ -2,7 +2,7 @@
 #pragma warning disable CS0660, CS0661
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { None, HideAndDontSave }
 
     public class Object
     {
@@ -24,7 +24,6 @@ namespace UnityEngine
         {
             if (obj is GameObject go) EngineHost.s_ToDestroy.Add(go);
         }
-        public static void DontDestroyOnLoad(Object target) { }
         public static T Instantiate<T>(T original) where T : Object
         {
             GameObject copy = Cloner.CloneHierarchy(original as GameObject);

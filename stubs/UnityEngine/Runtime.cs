@@ -7,8 +7,6 @@ namespace UnityEngine
     public static class Time
     {
         internal static double s_Time, s_Unscaled;
-        public static float time => (float)s_Time;
-        public static float unscaledTime => (float)s_Unscaled;
         public static float deltaTime => EngineHost.FrameTime * timeScale;
         public static float unscaledDeltaTime => EngineHost.FrameTime;
         public static float timeScale { get; set; } = 1f;
@@ -17,7 +15,7 @@ namespace UnityEngine
         internal static bool Due(double now, double at) => now >= at - 1e-5;
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
     public enum SystemLanguage { Chinese, English, Japanese, Korean, ChineseSimplified, ChineseTraditional }
 
     public static class Application
@@ -40,7 +38,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("[Warning] " + message);
         public static void LogError(object message) => Console.Error.WriteLine("[Error] " + message?.ToString().Replace("\n", "\n[Error] "));
         public static void LogException(Exception exception) => LogError(exception.GetType() + ": " + exception.Message + "\n" + exception.StackTrace);
     }

@@ -1,33 +1,27 @@
 // Stand-in for Unity's UI (UnityEngine.UI): graphics and layout components as value holders; also UnityEngine.SceneManagement.
-using UnityEngine.EventSystems;
-
 namespace UnityEngine.UI
 {
-    public abstract class Graphic : UIBehaviour
+    public class Image : MonoBehaviour
     {
         public Color color { get; set; } = Color.white;
         public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform => (RectTransform)transform;
-    }
-
-    public class Image : Graphic
-    {
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
         public bool preserveAspect { get; set; }
     }
 
-    public class Text : Graphic
+    public class Text : MonoBehaviour
     {
         public string text { get; set; } = "";
     }
 
-    public class ScrollRect : UIBehaviour
+    public class ScrollRect : MonoBehaviour
     {
         public float verticalNormalizedPosition { get; set; }
     }
 
-    public class HorizontalLayoutGroup : UIBehaviour { }
+    public class HorizontalLayoutGroup : MonoBehaviour { }
 
     public class LayoutRebuilder
     {
