@@ -11,7 +11,6 @@ public class Program
     {
         int s = Array.IndexOf(args, "--save");
         Application.persistentDataPath = Path.GetFullPath(s >= 0 ? args[s + 1] : "save");
-        Directory.CreateDirectory(Application.persistentDataPath);
         Application.streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         new GameObject("Main Camera", typeof(Camera));
         new GameObject("GameManager").AddComponent<GameManager>();
@@ -48,7 +47,7 @@ public class Program
             list.Add((t.gameObject, depth));
             for (int i = 0; i < t.childCount; i++) Walk(t.GetChild(i), depth + 1);
         }
-        foreach (var root in EngineHost.Roots.ToList())
+        foreach (var root in EngineHost.Roots)
             if (root != null) Walk(root.transform, 0);
         return list;
     }

@@ -18,7 +18,7 @@ namespace DG.Tweening
         public static Tweener DOScaleY(this Transform t, float endValue, float duration) => Axis(t, () => t.localScale, v => t.localScale = v, 1, endValue, duration);
         public static Tweener DOLocalPath(this Transform t, Vector3[] path, float duration, PathType pathType) => Path(t, true, path, duration, pathType);
         public static Tweener DOShakePosition(this Transform t, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true)
-            => Shake(Tweener.Make(t, () => t.localPosition, v => t.localPosition = v, Vector3.zero, duration), strength, fadeOut);
+            => Shake(t.DOLocalMove(Vector3.zero, duration), strength, fadeOut);
         public static Tweener DOShakePosition(this Camera c, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool fadeOut = true)
             => c.transform.DOShakePosition(duration, strength, vibrato, randomness, false, fadeOut);
         public static Tweener DOShakeRotation(this Transform t, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool fadeOut = true)
@@ -30,7 +30,7 @@ namespace DG.Tweening
 
         // Tweens one axis (0 x, 1 y) and leaves the others free.
         internal static Tweener Axis(object target, Func<Vector3> get, Action<Vector3> set, int axis, float end, float duration)
-            => Tweener.Make(target, () => new Vector3(axis == 0 ? get().x : get().y, 0, 0), v => set(axis == 0 ? new Vector3(v.x, get().y, get().z) : new Vector3(get().x, v.x, get().z)), new Vector3(end, 0, 0), duration);
+            => Tweener.Float(target, () => axis == 0 ? get().x : get().y, x => set(axis == 0 ? new Vector3(x, get().y, get().z) : new Vector3(get().x, x, get().z)), end, duration);
         // Fast: the short way round; FastBeyond360: to the angles as given; LocalAxisAdd: by the given angles.
         static Tweener Rotate(Tweener t, RotateMode mode)
         {
@@ -53,7 +53,7 @@ namespace DG.Tweening
         {
             var p = new Vector3[path.Length + 1];
             Array.Copy(path, 0, p, 1, path.Length);
-            var tw = local ? Tweener.Make(t, () => t.localPosition, v => t.localPosition = v, path[^1], duration) : Tweener.Make(t, () => t.position, v => t.position = v, path[^1], duration);
+            var tw = local ? t.DOLocalMove(path[^1], duration) : t.DOMove(path[^1], duration);
             tw.lerp = (a, b, e) =>
             {
                 p[0] = a;
@@ -78,7 +78,7 @@ namespace DG.Tweening
     public static class DOTweenModuleUI
     {
         public static Tweener DOFade(this Image i, float endValue, float duration)
-            => Tweener.Make(i, () => new Vector3(i.color.a, 0, 0), v => { var c = i.color; c.a = v.x; i.color = c; }, new Vector3(endValue, 0, 0), duration);
+            => Tweener.Float(i, () => i.color.a, a => { var c = i.color; c.a = a; i.color = c; }, endValue, duration);
         public static Tweener DOAnchorPosX(this RectTransform t, float endValue, float duration) => ShortcutExtensions.Axis(t, () => t.anchoredPosition, v => t.anchoredPosition = new Vector2(v.x, v.y), 0, endValue, duration);
         public static Tweener DOAnchorPosY(this RectTransform t, float endValue, float duration) => ShortcutExtensions.Axis(t, () => t.anchoredPosition, v => t.anchoredPosition = new Vector2(v.x, v.y), 1, endValue, duration);
         // numJumps hops of jumpPower height on the way to endValue.
@@ -90,6 +90,6 @@ namespace DG.Tweening
         }
         // Types endValue out, one character after another.
         public static Tweener DOText(this Text t, string endValue, float duration)
-            => Tweener.Make(t, () => Vector3.zero, v => t.text = endValue.Substring(0, Math.Clamp((int)MathF.Round(v.x), 0, endValue.Length)), new Vector3(endValue.Length, 0, 0), duration);
+            => Tweener.Float(t, () => 0, n => t.text = endValue.Substring(0, Math.Clamp((int)MathF.Round(n), 0, endValue.Length)), endValue.Length, duration);
     }
 }

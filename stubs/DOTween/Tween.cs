@@ -14,7 +14,7 @@ namespace DG.Tweening
     {
         public static Sequence Sequence() => Updater.Add(new Sequence());
         public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
-            => Tweener.Make(null, () => new Vector3(getter(), 0, 0), v => setter(v.x), new Vector3(endValue, 0, 0), duration);
+            => Tweener.Float(null, getter, setter, endValue, duration);
         public static int Pause(object targetOrId) => Updater.ForTarget(targetOrId, t => t.Pause());
     }
 
@@ -118,6 +118,8 @@ namespace DG.Tweening
         internal AnimationCurve curve;
         internal static Tweener Make(object target, Func<Vector3> get, Action<Vector3> set, Vector3 end, float duration)
             => Updater.Add(new Tweener { target = target, get = get, set = set, b = end, duration = duration });
+        internal static Tweener Float(object target, Func<float> get, Action<float> set, float end, float duration)
+            => Make(target, () => new Vector3(get(), 0, 0), v => set(v.x), new Vector3(end, 0, 0), duration);
         internal override void Goto(float p)
         {
             if (!started) { started = true; a = get(); if (relative) b = Add(a, b, 1); }

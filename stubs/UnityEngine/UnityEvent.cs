@@ -16,8 +16,7 @@ namespace UnityEngine.Events
         public void Invoke()
         {
             foreach (object[] call in m_Calls)
-            {
-                try
+                EngineHost.Call(() =>
                 {
                     Type type = Prefab.FindType((string)call[0]);
                     Component target = null;
@@ -28,12 +27,7 @@ namespace UnityEngine.Events
                         ?? throw new MissingMethodException(type.Name, (string)call[1]);
                     object[] args = call.Skip(2).Select(a => Arg(a, method.GetParameters()[0].ParameterType)).ToArray();
                     method.Invoke(target, args);
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e is TargetInvocationException { InnerException: { } inner } ? inner : e);
-                }
-            }
+                });
         }
 
         static object Arg(object value, Type type)

@@ -96,9 +96,10 @@ public class PlayLoopTests
     public void ThirdResultAsksForInterstitialAndPlayGoesOn()
     {
         var run = Play("click Btn_Start; click image_ShortCut; wait 4; click Btn_Retry; show", PlayerRun.SaveWith(AppConst.KeyResultCount, "2"));
+        var s = Shows(run)[0];
         Assert.Equal("3", run.Saved(AppConst.KeyResultCount));
-        Assert.Contains("image_ShortCut", Shows(run)[0]);
-        Assert.DoesNotContain("Window_Result", Shows(run)[0]);
+        Assert.Contains("image_ShortCut", s);
+        Assert.DoesNotContain("Window_Result", s);
     }
 
     [Fact]

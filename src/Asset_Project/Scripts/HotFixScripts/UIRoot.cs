@@ -33,7 +33,6 @@ public class UIRoot : MonoBehaviour
 
     public void CaptureShare(Action callback)
     {
-        Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllBytes(MyUtility.SharePath, new byte[0]);
         callback();
     }
