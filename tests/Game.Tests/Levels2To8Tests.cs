@@ -24,10 +24,10 @@ public class Levels2To8Tests
     }
 
     [Fact]
-    public void Level3ArmorWinsTheFight() => Won(3, "click image_Grass; wait 1; click image_Mouse; wait 1.5; drag L3GrassAndMouse snakeNormal; wait 2.5; click buddhaBubble; wait 1; drag L3Armorlock runWukongs; wait 1; click image_Enemy; wait 4.5");
+    public void Level3ArmorWinsTheFight() => Won(3, "click image_Grass; wait 1; click image_Mouse; wait 1.5; click Btn_Switch; drag L3GrassAndMouse snakeNormal; wait 2.5; click buddhaBubble; wait 1; click Btn_Switch; drag L3Armorlock runWukongs; wait 1; click image_Enemy; wait 4.5");
 
     [Fact]
-    public void Level3TappedSnakeBites() => Lost(3, "click snakeNormal; wait 2.5", 2);
+    public void Level3TappedSnakeBites() => Lost(3, "click Btn_Switch; click snakeNormal; wait 2.5", 2);
 
     [Fact]
     public void Level4CrazyOwlChasesTheBear() => Won(4, "click image_Pepper; wait 1; click image_Drink; wait 1.5; drag L4PepperAndDrink clickMaozi2; wait 1; click maoziCrazy0; wait 1; drag L4MaoziCrazy bearinit; wait 7; click pole; wait 2");
