@@ -52,13 +52,19 @@ public class Program
         return list;
     }
 
+    // A window under WindowRoot whose panel Image takes taps covers all that is drawn before it.
+    static bool Panel(GameObject go) => go.transform.parent == UIRoot.Instance.m_WindowRoot && go.GetComponent<Image>() is Image p && p.enabled && p.raycastTarget;
+
     static GameObject Target(string name)
     {
-        var go = Scene().LastOrDefault(e => e.go.name == name).go;
+        var scene = Scene().Select(e => e.go).ToList();
+        var go = scene.LastOrDefault(e => e.name == name);
         var image = go != null ? go.GetComponent<Image>() : null;
+        var cover = go != null ? scene.Skip(scene.LastIndexOf(go) + 1).FirstOrDefault(Panel) : null;
         if (go == null) Console.WriteLine("no active object " + name);
         else if (Blocked()) Console.WriteLine("refused: input is blocked by m_LoadingBG");
         else if (image != null && (!image.enabled || !image.raycastTarget)) Console.WriteLine("refused: " + name + " is no raycast target");
+        else if (cover != null) Console.WriteLine("refused: " + name + " is under " + cover.name);
         else return go;
         return null;
     }

@@ -60,6 +60,13 @@ public class PlayLoopTests
     }
 
     [Fact]
+    public void Level1WukongThrownAtTheRobberLoses() => PlayerRun.Lost(1, "click image_Wukong; wait 1; click L1Wukong; click go_Tra_RobberNormal; wait 5", 1);
+
+    [Fact]
+    public void TapsUnderTheResultWindowAreRefused()
+        => Assert.Contains("refused: go_Tra_Talisman is under Window_Result", PlayerRun.Lost(0, "click image_ShortCut; wait 4; click go_Tra_Talisman; wait 10", 2));
+
+    [Fact]
     public void BagSelectsByClickAndUsesByDrag()
     {
         var run = PlayerRun.Level(1, "click image_Loop; wait 1; click L1Loop; show; click L1Loop; show; click image_WukongHead; wait 1; show; drag L1Loop image_WukongHead; wait 1; show");
