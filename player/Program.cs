@@ -52,18 +52,21 @@ public class Program
         return list;
     }
 
+    static bool TakesTaps(Image image) => image.enabled && image.raycastTarget;
+
     // A window under WindowRoot whose panel Image takes taps covers all that is drawn before it.
-    static bool Panel(GameObject go) => go.transform.parent == UIRoot.Instance.m_WindowRoot && go.GetComponent<Image>() is Image p && p.enabled && p.raycastTarget;
+    static bool Panel(GameObject go) => go.transform.parent == UIRoot.Instance.m_WindowRoot && go.GetComponent<Image>() is Image p && TakesTaps(p);
 
     static GameObject Target(string name)
     {
         var scene = Scene().Select(e => e.go).ToList();
-        var go = scene.LastOrDefault(e => e.name == name);
+        int i = scene.FindLastIndex(e => e.name == name);
+        var go = i >= 0 ? scene[i] : null;
         var image = go != null ? go.GetComponent<Image>() : null;
-        var cover = go != null ? scene.Skip(scene.LastIndexOf(go) + 1).FirstOrDefault(Panel) : null;
+        var cover = scene.Skip(i + 1).FirstOrDefault(Panel);
         if (go == null) Console.WriteLine("no active object " + name);
         else if (Blocked()) Console.WriteLine("refused: input is blocked by m_LoadingBG");
-        else if (image != null && (!image.enabled || !image.raycastTarget)) Console.WriteLine("refused: " + name + " is no raycast target");
+        else if (image != null && !TakesTaps(image)) Console.WriteLine("refused: " + name + " is no raycast target");
         else if (cover != null) Console.WriteLine("refused: " + name + " is under " + cover.name);
         else return go;
         return null;

@@ -3,13 +3,14 @@ using Xunit;
 
 public class Levels16To23Tests
 {
-    // Level16 up to the third god: the rain starts 0.3 s after the kettle lands.
-    const string L16Gods = "click image_CloundSkyRight; wait 1.2; click image_GetOpener; wait 0.6; drag L16Opener image_RightDoor; wait 1; click image_GetCD; wait 0.6; click image_ClickRadio; wait 1.5; drag L16RadioLoud image_SetRadio; wait 0.5; click image_GetKey; wait 0.6; drag L16Key image_LeftDoor; wait 1; click image_GetFan; wait 0.6; drag L16Fan image_SetFan; wait 0.5; click image_GetKettle; wait 0.6; drag L16Kettle image_SetKettle";
+    // Level16 up to the open right door, and up to the third god: the rain starts 0.3 s after the kettle lands.
+    const string L16RightDoor = "click image_CloundSkyRight; wait 1.2; click image_GetOpener; wait 0.6; drag L16Opener image_RightDoor; wait 1";
+    const string L16Gods = L16RightDoor + "; click image_GetCD; wait 0.6; click image_ClickRadio; wait 1.5; drag L16RadioLoud image_SetRadio; wait 0.5; click image_GetKey; wait 0.6; drag L16Key image_LeftDoor; wait 1; click image_GetFan; wait 0.6; drag L16Fan image_SetFan; wait 0.5; click image_GetKettle; wait 0.6; drag L16Kettle image_SetKettle";
 
     [Fact]
     public void Level16RadioTakenGivenBackThenLoudWithTheCD()
     {
-        var o = Level(16, "click image_CloundSkyRight; wait 1.2; click image_GetOpener; wait 0.6; drag L16Opener image_RightDoor; wait 1; click image_ClickRadio; wait 1; drag L16Radio image_ReturnRadio; wait 1; show; click image_ClickRadio; wait 1; click image_GetCD; wait 1.5; show").Out.Split("> show");
+        var o = Level(16, L16RightDoor + "; click image_ClickRadio; wait 1; drag L16Radio image_ReturnRadio; wait 1; show; click image_ClickRadio; wait 1; click image_GetCD; wait 1.5; show").Out.Split("> show");
         Assert.Contains("image_ClickRadio", o[1]);
         Assert.DoesNotContain("L16Radio\n", o[1]);
         Assert.Contains("L16RadioLoud", o[2]);
