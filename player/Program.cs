@@ -22,11 +22,12 @@ public class Program
             var a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (a.Length == 0) continue;
             Console.WriteLine("> " + line.Trim());
+            if (a.Length < (a[0] == "drag" ? 3 : a[0] == "click" || a[0] == "wait" ? 2 : 1)) { Console.WriteLine("missing argument: " + a[0]); continue; }
             switch (a[0])
             {
                 case "click": if (Target(a[1]) is GameObject go) EngineHost.Click(go); break;
                 case "drag": if (Target(a[1]) is GameObject item && Target(a[2]) is GameObject target) EngineHost.Drag(item, target); break;
-                case "wait": EngineHost.Run(float.Parse(a[1], System.Globalization.CultureInfo.InvariantCulture)); continue;
+                case "wait": if (float.TryParse(a[1], System.Globalization.CultureInfo.InvariantCulture, out float seconds)) EngineHost.Run(seconds); else Console.WriteLine("not a number: " + a[1]); continue;
                 case "show": Show(); break;
                 case "pause": case "resume": EngineHost.ApplicationPause(a[0] == "pause"); break;
                 case "quit": return;

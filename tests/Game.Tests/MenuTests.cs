@@ -77,5 +77,21 @@ public class MenuTests
         var again = PlayerRun.Play("show", r.Save);
         again.NoErrors();
         Assert.Equal(new[] { "LevelNameText \"ステージ1\"" }, Names(again));
+        // A save cut short: not base64, then base64 of cut JSON. The game starts anew.
+        string file = Path.Combine(r.Save, AppConst.GameGlobalFile), full = File.ReadAllText(file);
+        foreach (int cut in new[] { full.Length - 1, full.Length / 8 * 4 })
+        {
+            File.WriteAllText(file, full[..cut]);
+            Assert.Equal(new[] { "LevelNameText \"Level 1\"" }, Names(PlayerRun.Play("show", r.Save)));
+        }
+    }
+
+    [Fact]
+    public void CommandsWithoutTheirArgumentAreReportedAndPlayGoesOn()
+    {
+        var r = PlayerRun.Play("click\ndrag Btn_Start\nwait\nwait soon\nshow");
+        r.NoErrors();
+        Assert.Contains("missing argument: click\n> drag Btn_Start\nmissing argument: drag\n> wait\nmissing argument: wait\n> wait soon\nnot a number: soon", r.Out);
+        Assert.Contains("Btn_Start", r.Out.Split("> show")[1]);
     }
 }

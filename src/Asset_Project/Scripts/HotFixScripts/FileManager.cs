@@ -44,6 +44,7 @@ public class FileManager
                     {
                         txt = sr.ReadToEnd();
                     }
+                    txt = Encoding.UTF8.GetString(System.Convert.FromBase64String(txt));
                 }
             }
             catch (Exception e)
@@ -51,7 +52,6 @@ public class FileManager
                 Debug.LogError(e.ToString());
                 return string.Empty;
             }
-            txt = Encoding.UTF8.GetString(System.Convert.FromBase64String(txt));
             return txt;
 
         }

@@ -103,7 +103,15 @@ public static class GameDataManager
             return;
         }
 
-        SerializationDictionary<string, string> data = JsonUtility.FromJson<SerializationDictionary<string, string>>(FileManager.ReadFile(fileName));
+        SerializationDictionary<string, string> data = null;
+        try
+        {
+            data = JsonUtility.FromJson<SerializationDictionary<string, string>>(FileManager.ReadFile(fileName));
+        }
+        catch (System.Exception e)
+        {
+            Debug.LogError(e.ToString());
+        }
         if (data == null)
         {
             m_SerializeDataes.Add(fileName, new Dictionary<string, string>());
