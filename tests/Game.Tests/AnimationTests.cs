@@ -6,7 +6,7 @@ using Xunit;
 [Collection("Engine")]
 public class AnimationTests
 {
-    // A scene copy of TestData/Animations.json; its children: 0 Mover (ChangeTra), 1 Fader (SwitchFade), 2 Typer (TestText).
+    // A scene copy of TestData/Animations.json; its children: 0 Mover (ChangeTra), 1 Fader (SwitchFade), 2 Typer (TestText), 3 Turner (ChangeTra).
     static Transform Make(int child)
     {
         AssetBundleCreateRequest request = AssetBundle.LoadFromFileAsync(Path.Combine(AppContext.BaseDirectory, "TestData"));
@@ -30,6 +30,20 @@ public class AnimationTests
         Assert.Equal(100f, t.position.x, 2);
         Assert.Equal(0f, t.localEulerAngles.z, 2);
         Assert.Equal(1f, t.localScale.x, 2);
+        UnityEngine.Object.Destroy(t.parent.gameObject);
+    }
+
+    [Fact]
+    public void ChangeTraRotatesInWorldSpaceOneLoopAfterEachInterval()
+    {
+        Transform t = Make(3);
+        t.GetComponent<ChangeTra>().ChangeTraMethod();
+        EngineHost.Run(1f);
+        Assert.Equal(90f, t.eulerAngles.z, 1);
+        EngineHost.Run(0.75f);
+        Assert.InRange(t.eulerAngles.z, 35f, 55f);
+        EngineHost.Run(0.5f);
+        Assert.Equal(0f, t.eulerAngles.z, 1);
         UnityEngine.Object.Destroy(t.parent.gameObject);
     }
 

@@ -188,8 +188,9 @@ public class ChangeTra : MonoBehaviour
         else if (rotateType == RotateType.rotateLoopHasInterval)
         {
             rotateTweener = transform.DORotate(new Vector3(rotateX, rotateY, rotateZ), rotateTime, RotateMode.FastBeyond360).SetEase(rotateEase).SetLoops(rotateLoopTimes, rotateLoopType);
+            rotateTweener.Pause();
             rotateTweener.SetAutoKill(false);
-            InvokeRepeating("RotateLoopHasIntervalMethod", rotateTime, rotateLoopIntervalTime);
+            InvokeRepeating("RotateLoopHasIntervalMethod", 0, rotateLoopIntervalTime + rotateTime);
         }
         else if (rotateType == RotateType.localRotateOnce)
         {
