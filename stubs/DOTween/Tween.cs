@@ -156,6 +156,7 @@ namespace DG.Tweening
     {
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween { if (t != null) t.autoKill = autoKillOnCompletion; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { if (t != null) t.delay = delay; return t; }
+        public static T SetTarget<T>(this T t, object target) where T : Tween { if (t != null) t.target = target; return t; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { if (t is Tweener w) w.ease = ease; return t; }
         public static T SetEase<T>(this T t, AnimationCurve animCurve) where T : Tween { if (t is Tweener w) w.curve = animCurve; return t; }
         public static T SetLoops<T>(this T t, int loops) where T : Tween { if (t != null) t.loops = loops == 0 ? 1 : loops; return t; }

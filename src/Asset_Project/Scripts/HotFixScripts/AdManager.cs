@@ -145,7 +145,7 @@ public class AdManager : MonoBehaviour
             {
                 if (Application.internetReachability == NetworkReachability.NotReachable)
                     return;
-                m_ByteDanceBannerDelayTime = m_ByteDanceRewardDelayTime = m_ByteDanceVideoDelayTime = 0;
+                m_ByteDanceBannerDelayTime = m_ByteDanceRewardDelayTime = m_ByteDanceVideoDelayTime = 3;
             });
         }
 

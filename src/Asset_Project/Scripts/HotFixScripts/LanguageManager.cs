@@ -57,6 +57,7 @@ public class LanguageManager
         if (!m_LanguageDic.TryGetValue(languageID, out content))
         {
             Debug.LogError(string.Format("ID = {0} Language Not Found", languageID));
+            content = string.Empty;
         }
         return content;
     }

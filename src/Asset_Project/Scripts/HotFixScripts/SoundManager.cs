@@ -93,7 +93,7 @@ public class SoundManager : MonoBehaviour
         {
             m_ASEffect.loop = false;
             m_ASEffect.clip = clip;
-            m_ASEffect.volume = volumeScale;
+            m_ASEffect.volume = m_ASEffectLoop.volume * volumeScale;
             m_ASEffect.Play();
         }
         else

@@ -498,7 +498,7 @@ public class Level28 : LevelBase
         {
             Failed(0, 0, 5);
             GetAchieve(1);
-            windowBag.DeleteItem("L28TriangularFork");
+            windowBag.DeleteItem("L28Fork");
             image_FlyForkInScene1.transform.DOMove(throwWeaponePoint.position, 0.5f);
             image_FlyForkInScene1.transform.DOScale(new Vector3(0, 0, 0), 0.5f).SetEase(Ease.Linear);
             image_FlyForkInScene1.transform.DOLocalRotate(new Vector3(0, 0, 720), 0.5f, RotateMode.FastBeyond360);

@@ -330,7 +330,7 @@ public class Level26 : LevelBase
             image_WindGodNormal.SetActive(false);
             image_WindGodAttack.SetActive(true);
             //0-1之间循环填充
-            DOTween.To(() => { return image_Wind.fillAmount; }, x => image_Wind.fillAmount = x, 1, 1).SetLoops(-1, LoopType.Restart);
+            DOTween.To(() => { return image_Wind.fillAmount; }, x => image_Wind.fillAmount = x, 1, 1).SetLoops(-1, LoopType.Restart).SetTarget(image_Wind);
             SoundManager.Instance.PlayEffect(SoundName.effect_wind2, 1f, false);
         }) //播放吉吉的烟的动画
         .AppendInterval(1.5f)
@@ -345,6 +345,7 @@ public class Level26 : LevelBase
             image_WindGodNormal.SetActive(true);
             image_WindGodAttack.SetActive(false);
             image_Wind.gameObject.SetActive(false);
+            image_Wind.DOKill();
             isNoSmoke = true;
         });
         if (animing)

@@ -154,7 +154,7 @@ public class Level5 : LevelBase
                 isLandlord = true;
             }
 
-            m_Tweener = DOTween.Sequence().AppendCallback(() =>
+            tweener = m_Tweener = DOTween.Sequence().AppendCallback(() =>
             {
             }).AppendInterval(0.4f).AppendCallback(() =>
             {
@@ -228,7 +228,7 @@ public class Level5 : LevelBase
         }
         else
         {
-            time = (240 + verticalY) / 170;
+            time = Mathf.Abs(240 + verticalY) / 170;
         }
         verticalRectTransform.DOLocalMoveY(-240, time).SetEase(Ease.Linear);
 

@@ -174,6 +174,7 @@ public class Level20 : LevelBase
             image_FlyBaseballBat.transform.DOLocalRotate(new Vector3(0, 0, 360), 0.3f, RotateMode.FastBeyond360);
             go_Tra_MasterStopFight.GetComponent<SwitchSprit>().Stop();
             image_WukongReadyLeft.GetComponent<DOTweenAnimation>().DOPause();
+            image_WukongReadyRight.GetComponent<DOTweenAnimation>().DOPause();
         }).AppendInterval(0.3f).AppendCallback(() =>
         {
             SoundManager.Instance.PlayEffect(SoundName.effect_hit, 1, false);

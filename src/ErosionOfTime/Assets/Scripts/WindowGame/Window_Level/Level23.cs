@@ -504,7 +504,7 @@ public class Level23 : LevelBase
             return;
         }
         windowBag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-        if(countMax == 0)
+        if(!windowBag.HasItem("L23Wrench"))
         {
             windowBag.GetItem("L23Wrench");
             countMax++;
