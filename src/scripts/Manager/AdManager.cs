@@ -155,9 +155,9 @@ public class AdManager : MonoBehaviour
     {
         ByteDanceManager.Init(AppConst.ByteDanceAppID);
         
-        float aaa = Mathf.Min(Screen.width/Screen.dpi, Screen.height / Screen.dpi);
-        int width = (int)(720 / aaa);
-        int height = (int)(600 / aaa);
+        float shortSideInches = Mathf.Min(Screen.width/Screen.dpi, Screen.height / Screen.dpi);
+        int width = (int)(720 / shortSideInches);
+        int height = (int)(600 / shortSideInches);
         m_ByteDanceBannerSize = new Vector2(width, height);
 
         LoadByteDanceAD();

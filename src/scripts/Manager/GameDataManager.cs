@@ -76,7 +76,7 @@ public static class GameDataManager
     private static void InitDatas()
     {
         string[] dataNames = System.Enum.GetNames(typeof(DataFile));
-        int[] a = (int[])System.Enum.GetValues(typeof(DataFile));
+        int[] dataValues = (int[])System.Enum.GetValues(typeof(DataFile));
 
         for (int i = 0; i < dataNames.Length; i++)
         {
@@ -88,7 +88,7 @@ public static class GameDataManager
                 data.Add(datas.Datas[j].Data[0], datas.Datas[j].Data);
             }
 
-            m_Dataes.Add((DataFile)a[i], data);
+            m_Dataes.Add((DataFile)dataValues[i], data);
         }
     }
 
@@ -163,8 +163,8 @@ public static class GameDataManager
             {
                 data.Add(key, value);
             }
-            string t = JsonUtility.ToJson(new SerializationDictionary<string, string>(data));
-            FileManager.WriteFile(fileName, t);
+            string json = JsonUtility.ToJson(new SerializationDictionary<string, string>(data));
+            FileManager.WriteFile(fileName, json);
         }
     }
 
@@ -177,8 +177,8 @@ public static class GameDataManager
             {
                 data.Remove(key);
             }
-            string t = JsonUtility.ToJson(new SerializationDictionary<string, string>(data));
-            FileManager.WriteFile(fileName, t);
+            string json = JsonUtility.ToJson(new SerializationDictionary<string, string>(data));
+            FileManager.WriteFile(fileName, json);
         }
     }
 

@@ -17,11 +17,11 @@ public class GameManager : MonoBehaviour
 
         AssetBundleManager.Instance.Init();
 
-        AssetBundleNames[] boolList = (AssetBundleNames[])Enum.GetValues(typeof(AssetBundleNames));
+        AssetBundleNames[] bundleNames = (AssetBundleNames[])Enum.GetValues(typeof(AssetBundleNames));
 
-        for (int i = 0; i < boolList.Length; i++)
+        for (int i = 0; i < bundleNames.Length; i++)
         {
-            AssetBundleManager.Instance.LoadAssetBundleAsync(boolList[i]);
+            AssetBundleManager.Instance.LoadAssetBundleAsync(bundleNames[i]);
         }
 
         StartCoroutine(WaitForLoadAllAssetBundles());
@@ -36,12 +36,11 @@ public class GameManager : MonoBehaviour
         SoundManager.Instance.Init();
         AdManager.Instance.Init();
 
-        string Temp = true.ToString();
         for (int i = 0; i < 2; i++)
         {
             for (int j = 0; j < 3; j++)
             {
-                GameDataManager.SetSerializeData(AppConst.GameGlobalFile, string.Format("L{0}H{1}", i, j), Temp);
+                GameDataManager.SetSerializeData(AppConst.GameGlobalFile, string.Format("L{0}H{1}", i, j), true.ToString());
             }
         }
 

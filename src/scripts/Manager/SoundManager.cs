@@ -103,14 +103,14 @@ public class SoundManager : MonoBehaviour
 
     public void PlayEffectDelay(SoundName soundName,float delay = 1 ,float volumeScale = 1)
     {
-        AudioClip ac;
-        if (!m_ACDic.TryGetValue(soundName, out ac))
+        AudioClip clip;
+        if (!m_ACDic.TryGetValue(soundName, out clip))
         {
-            ac = AssetBundleManager.Instance.LoadAsset<AudioClip>(AssetBundleNames.sounds, soundName.ToString());
-            m_ACDic.Add(soundName, ac);
+            clip = AssetBundleManager.Instance.LoadAsset<AudioClip>(AssetBundleNames.sounds, soundName.ToString());
+            m_ACDic.Add(soundName, clip);
         }
 
-        CoroutineManager.Instance.DelayTime(delay,()=>m_ASEffect.PlayOneShot(ac, volumeScale));
+        CoroutineManager.Instance.DelayTime(delay,()=>m_ASEffect.PlayOneShot(clip, volumeScale));
     }
 
 

@@ -87,10 +87,9 @@ public class Window_CW:WindowBase
         {
             Time.timeScale = 0f;
            GameDataManager.SetSerializeData(AppConst.GameGlobalFile, AppConst.KeyAppraise, true.ToString());
-            var wait = 1;
             AdManager.Instance.DelayPause(10);
             Application.OpenURL(AppConst.LikeUrl);
-            CoroutineManager.Instance.DelayRealTime(wait, yesCallback, null);
+            CoroutineManager.Instance.DelayRealTime(1, yesCallback, null);
         };
     }
 }

@@ -121,7 +121,7 @@ public class Window_Game : WindowBase
     {
         if (!m_PopDic.TryGetValue(popName, out var pop))
         {
-            var popPrefab = AssetBundleManager.Instance.LoadAsset<GameObject>(AssetBundleNames.prefabs, popName.ToString());
+            var popPrefab = AssetBundleManager.Instance.LoadAsset<GameObject>(AssetBundleNames.prefabs, popName);
             pop = Instantiate(popPrefab).GetComponent<PopBase>();
             pop.transform.SetParent(m_GameRoots[1], false);
             m_PopDic.Add(popName, pop);
