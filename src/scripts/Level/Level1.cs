@@ -104,8 +104,7 @@ public class Level1 : LevelBase {
 		}
 	}
 	public void clickRobber () {
-		Sequence tweener = null;
-		tweener = DOTween.Sequence ().AppendCallback (() => {
+		Sequence tweener = DOTween.Sequence ().AppendCallback (() => {
 			Failed (0, 0, 3.5f);
 			GetAchieve (1);
 			image_FlyWukong.transform.DOMove (go_Tra_RobberNormal.transform.position, 0.3f);

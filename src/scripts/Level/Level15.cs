@@ -217,8 +217,7 @@ public class Level15 : LevelBase
     public void clickCrocodile2()
     {
         windowBag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-        Sequence tweener = null;
-        tweener = DOTween.Sequence()
+        Sequence tweener = DOTween.Sequence()
            .AppendCallback(() =>
            {
                Failed(0, 0, 6);

@@ -245,8 +245,7 @@ public class Level17 : LevelBase {
 	//点击普通神仙1,拿到差的篮子
 	public void clickNormalGod1() {
 		windowBag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-		Sequence tweener = null;
-		tweener = DOTween.Sequence()
+		Sequence tweener = DOTween.Sequence()
 		.AppendCallback(() => {
 			windowBag.GetItem("L17BadBasket", true, Vector3.zero);
 			image_BasketSmall.SetActive(false);
@@ -263,8 +262,7 @@ public class Level17 : LevelBase {
 	}
 	public void clickNormalGod2() {
 		windowBag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-		Sequence tweener = null;
-		tweener = DOTween.Sequence()
+		Sequence tweener = DOTween.Sequence()
 		.AppendCallback(() => {
 			image_FlyRattan.transform.DOMove(image_NormalGod.position, 0.3f);
 		}).AppendInterval(0.3f)

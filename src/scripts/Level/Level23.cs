@@ -353,7 +353,7 @@ public class Level23 : LevelBase
                 image_Feather1.transform.DOLocalMoveX(-50, 1.2f).SetEase(animationCurve2);
                 image_Feather1.transform.DOLocalMoveY(-666, 1.2f).SetEase(Ease.Linear);
                 isFeather1 = true;
-                countMax--;
+                weaponCount--;
                 image_FlyWrench.transform.localPosition = new Vector3();
                 image_FlyWrench.SetActive(true);
             })
@@ -413,7 +413,7 @@ public class Level23 : LevelBase
                 image_Feather12.transform.DOLocalMoveY(-628, 1.5f).SetEase(Ease.Linear);
                 image_Feather12.transform.DOLocalMoveX(-140,1.5f).SetEase(animationCurve2);
                 isFeather12 = true;
-                countMax--;
+                weaponCount--;
                 image_FlyBaseballBat.transform.localPosition = new Vector3();
                 image_FlyBaseballBat.SetActive(true);
             })
@@ -495,11 +495,11 @@ public class Level23 : LevelBase
             tweener.Play();
         }
     }
-    int countMax;
+    int weaponCount;
 
     public void getWeapon()
     {
-        if(countMax >= 2)
+        if(weaponCount >= 2)
         {
             return;
         }
@@ -507,11 +507,11 @@ public class Level23 : LevelBase
         if(!windowBag.HasItem("L23Wrench"))
         {
             windowBag.GetItem("L23Wrench");
-            countMax++;
+            weaponCount++;
             return;
         }
         windowBag.GetItem("L23BaseballBat");
-        countMax++;
+        weaponCount++;
     }
 
     public void getNormalFeather1()

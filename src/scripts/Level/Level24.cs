@@ -69,7 +69,7 @@ public class Level24 : LevelBase
 
     public GameObject image_BottleDrop;
 
-    private bool isNotUseBottle;
+    private bool isBottleUsed;
 
     private List<DOTweenAnimation> doTweenAnimationList;
 
@@ -110,9 +110,8 @@ public class Level24 : LevelBase
         {
             mobileScroll.enabled = false;
             startTime += Time.deltaTime;
-            float n = startTime;
-            mobileScroll.verticalNormalizedPosition = Mathf.Lerp(mobileScroll.verticalNormalizedPosition, targetVertical, n);
-            if (n >= 1f)
+            mobileScroll.verticalNormalizedPosition = Mathf.Lerp(mobileScroll.verticalNormalizedPosition, targetVertical, startTime);
+            if (startTime >= 1f)
             {
                 stopMove = false;
                 if (!isOpenReturn)
@@ -129,10 +128,9 @@ public class Level24 : LevelBase
         Sequence tweener = DOTween.Sequence().AppendCallback(delegate
         {
             SoundManager.Instance.PlayEffect(SoundName.effect_camera);
-            GameObject[] array = go_Tra_Flsh;
-            foreach (GameObject gameObject in array)
+            foreach (GameObject flash in go_Tra_Flsh)
             {
-                gameObject.SetActive(true);
+                flash.SetActive(true);
             }
             windowBag.UnSelectItem();
         }).AppendInterval(0.4f)
@@ -165,7 +163,7 @@ public class Level24 : LevelBase
         {
             Success(1, 1, 3f);
             GetAchieve(0);
-            isNotUseBottle = true;
+            isBottleUsed = true;
             image_FlyBottle.transform.DOMove(image_BottleInSky.transform.position, 0.3f);
         }).AppendInterval(0.3f)
             .AppendCallback(delegate
@@ -431,7 +429,7 @@ public class Level24 : LevelBase
             .AppendInterval(2f)
             .AppendCallback(delegate
             {
-                if (!isNotUseBottle)
+                if (!isBottleUsed)
                 {
                     Failed(0, 0, 2f);
                     GetAchieve(2);

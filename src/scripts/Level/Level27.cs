@@ -150,7 +150,7 @@ public class Level27 : LevelBase {
             go_Tra_CloundFight2.GetComponent<SwitchSprit>().switchSprit();
             SoundManager.Instance.PlayEffect(SoundName.effect_fight,1);
         });
-        sequence.AppendInterval(go_Tra_CloundFight2.GetComponent<SwitchSprit>().swicthTime * 1f);
+        sequence.AppendInterval(go_Tra_CloundFight2.GetComponent<SwitchSprit>().swicthTime);
 
         sequence.AppendCallback(()=>{
             image_MasterHitWukong.SetActive(true);
@@ -219,7 +219,7 @@ public class Level27 : LevelBase {
             go_Tra_CloundFight2.GetComponent<SwitchSprit>().switchSprit();
             SoundManager.Instance.PlayEffect(SoundName.effect_fight,1);
         });
-        sequence.AppendInterval(go_Tra_CloundFight2.GetComponent<SwitchSprit>().swicthTime * 1f);
+        sequence.AppendInterval(go_Tra_CloundFight2.GetComponent<SwitchSprit>().swicthTime);
 
         sequence.AppendCallback(()=>{
             image_MasterHitWukong.SetActive(true);

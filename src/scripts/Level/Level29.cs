@@ -296,8 +296,7 @@ public class Level29 : LevelBase
     public void setBowlForTwo1()
     {
         windowBag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-        Sequence tweener = null;
-          tweener = DOTween.Sequence()
+        Sequence tweener = DOTween.Sequence()
             .AppendCallback(() =>
             {
                 go_Tra_GodTwo.GetComponent<SwitchSprit>().Stop();
@@ -340,8 +339,7 @@ public class Level29 : LevelBase
     public void setBowlForTwo2()
     {
         windowBag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-        Sequence tweener = null;
-        tweener = DOTween.Sequence()
+        Sequence tweener = DOTween.Sequence()
         .AppendCallback(() =>
         {
             isDetection = true;

@@ -53,7 +53,7 @@ public class Level3 : LevelBase {
     int snakeStatue;
     bool isHaveArmorlock;
 
-    bool isMainOne;
+    bool isMainTwo;
 
     int switchCount3;
     bool isFirstSwitch;
@@ -527,11 +527,11 @@ public class Level3 : LevelBase {
 
     public void switchMethod()
     {
-        if (isMainOne)
+        if (isMainTwo)
         {
             mainOne.SetActive(true);
             mainTwo.SetActive(false);
-            isMainOne = false;
+            isMainTwo = false;
             SoundManager.Instance.StopEffectLoop();
 
             bubbleTweener1.Kill();
@@ -544,7 +544,7 @@ public class Level3 : LevelBase {
             SoundManager.Instance.PlayEffect(SoundName.effect_sleep,true);
             mainTwo.SetActive(true);
             mainOne.SetActive(false);
-            isMainOne = true;
+            isMainTwo = true;
             if (!isFirstSwitch)
             {
                 snakeBubble.transform.localScale = new Vector3();
@@ -613,8 +613,8 @@ public class Level3 : LevelBase {
         }
     }
 
-    public void switchSprit(GameObject[] gos, string str, float intervalTime)
+    public void switchSprit(GameObject[] gos, string methodName, float intervalTime)
     {
-        InvokeRepeating(str, 0.1f, intervalTime);
+        InvokeRepeating(methodName, 0.1f, intervalTime);
     }
 }

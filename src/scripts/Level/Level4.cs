@@ -708,8 +708,8 @@ public class Level4 : LevelBase
     /// <summary>        
     /// 序列图片方法
     /// </summary>
-    public void switchSprit(GameObject[] gos, string str, float intervalTime)
+    public void switchSprit(GameObject[] gos, string methodName, float intervalTime)
     {
-        InvokeRepeating(str, 0.1f, intervalTime);
+        InvokeRepeating(methodName, 0.1f, intervalTime);
     }
 }

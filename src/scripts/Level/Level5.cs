@@ -135,22 +135,22 @@ public class Level5 : LevelBase
         }
         else
         {
-            GameObject go = null;
-            GameObject go1 = null;
+            GameObject bride = null;
+            GameObject onBack = null;
             if (wukongBride.activeInHierarchy)
             {
-                go = wukongBride;
-                go1 = wukongOnBack;
+                bride = wukongBride;
+                onBack = wukongOnBack;
             }
             else if (daughterBride.activeInHierarchy)
             {
-                go = daughterBride;
-                go1 = daughterOnBack;
+                bride = daughterBride;
+                onBack = daughterOnBack;
             }
             else
             {
-                go = landlordBride;
-                go1 = landlordOnBack;
+                bride = landlordBride;
+                onBack = landlordOnBack;
                 isLandlord = true;
             }
 
@@ -165,11 +165,11 @@ public class Level5 : LevelBase
             {
                 setPrisonImage.raycastTarget = true;
                 pigAcross[0].transform.parent.gameObject.SetActive(false);
-                go.SetActive(false);
+                bride.SetActive(false);
                 pigFaceNormal.SetActive(true);
                 switchSprit(pigVertical, "pigVerticalMethod", 0.2f);
                 verticalRectTransform.DOLocalMoveY(-700, 7f).SetEase(Ease.Linear);
-                go1.SetActive(true);
+                onBack.SetActive(true);
 
             })
             .AppendInterval(7f).AppendCallback(() =>//落空
@@ -377,8 +377,8 @@ public class Level5 : LevelBase
         }
     }
 
-    public void switchSprit(GameObject[] gos, string str, float intervalTime)
+    public void switchSprit(GameObject[] gos, string methodName, float intervalTime)
     {
-        InvokeRepeating(str, 0.1f, intervalTime);
+        InvokeRepeating(methodName, 0.1f, intervalTime);
     }
 }

@@ -492,8 +492,8 @@ public class Level6 : LevelBase
         switchCount10++;
     }
 
-    public void switchSprit(GameObject[] gos, string str, float intervalTime)
+    public void switchSprit(GameObject[] gos, string methodName, float intervalTime)
     {
-        InvokeRepeating(str, 0, intervalTime);
+        InvokeRepeating(methodName, 0, intervalTime);
     }
 }

@@ -809,9 +809,9 @@ public class Level7 : LevelBase
             switchCount10++;
         }
     }
-    public void switchSprit(GameObject[] gos, string str, float intervalTime)
+    public void switchSprit(GameObject[] gos, string methodName, float intervalTime)
     {
-        InvokeRepeating(str, 0.1f, intervalTime);
+        InvokeRepeating(methodName, 0.1f, intervalTime);
 
     }
     #endregion

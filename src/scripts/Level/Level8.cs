@@ -291,11 +291,11 @@ public class Level8 : LevelBase
             {
                 cloundSky.gameObject.SetActive(false);
                 cloundSky2.gameObject.SetActive(false);
-                masterStand.gameObject.SetActive(false);
-                thirdBrother.gameObject.SetActive(false);
+                masterStand.SetActive(false);
+                thirdBrother.SetActive(false);
                 rideGod.gameObject.SetActive(false);
                 masterCheer[0].transform.parent.gameObject.SetActive(false);
-                pushBrother.gameObject.SetActive(false);
+                pushBrother.SetActive(false);
             })
             .AppendInterval(0.4f)
             .AppendCallback(() =>
@@ -336,7 +336,7 @@ public class Level8 : LevelBase
                         isMasterGo = true;
                         if (isMasterGo&&!masterCheer[0].transform.parent.gameObject.activeInHierarchy)
                         {
-                            masterStand.gameObject.SetActive(false);
+                            masterStand.SetActive(false);
                             masterCheer[0].transform.parent.gameObject.SetActive(true);
                             switchSprit(masterCheer, "masterCheerMethod", 0.2f);
                         }
@@ -379,7 +379,7 @@ public class Level8 : LevelBase
                      isMasterGo = true;
                      if (isMasterGo && !masterCheer[0].transform.parent.gameObject.activeInHierarchy)
                      {
-                         masterStand.gameObject.SetActive(false);
+                         masterStand.SetActive(false);
                          masterCheer[0].transform.parent.gameObject.SetActive(true);
                          switchSprit(masterCheer, "masterCheerMethod", 0.2f);
                      }
@@ -421,7 +421,7 @@ public class Level8 : LevelBase
                      isMasterGo = true;
                      if (isMasterGo && !masterCheer[0].transform.parent.gameObject.activeInHierarchy)
                      {
-                         masterStand.gameObject.SetActive(false);
+                         masterStand.SetActive(false);
                          masterCheer[0].transform.parent.gameObject.SetActive(true);
                          switchSprit(masterCheer, "masterCheerMethod", 0.2f);
                      }
@@ -751,9 +751,9 @@ public class Level8 : LevelBase
             switchCount8++;
         }
     }
-    public void switchSprit(GameObject[] gos, string str, float intervalTime)
+    public void switchSprit(GameObject[] gos, string methodName, float intervalTime)
     {
-        InvokeRepeating(str, 0.1f, intervalTime);
+        InvokeRepeating(methodName, 0.1f, intervalTime);
     }
 
     public void getWukong()
