@@ -9,8 +9,8 @@ public class Program
 {
     public static void Main(string[] args)
     {
-        int s = Array.IndexOf(args, "--save");
-        Application.persistentDataPath = Path.GetFullPath(s >= 0 ? args[s + 1] : "save");
+        int saveIndex = Array.IndexOf(args, "--save");
+        Application.persistentDataPath = Path.GetFullPath(saveIndex >= 0 ? args[saveIndex + 1] : "save");
         Application.streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         new GameObject("Main Camera", typeof(Camera));
         new GameObject("GameManager").AddComponent<GameManager>();
@@ -19,19 +19,19 @@ public class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            var a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (a.Length == 0) continue;
+            var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) continue;
             Console.WriteLine("> " + line.Trim());
-            if (a.Length < (a[0] == "drag" ? 3 : a[0] == "click" || a[0] == "wait" ? 2 : 1)) { Console.WriteLine("missing argument: " + a[0]); continue; }
-            switch (a[0])
+            if (words.Length < (words[0] == "drag" ? 3 : words[0] == "click" || words[0] == "wait" ? 2 : 1)) { Console.WriteLine("missing argument: " + words[0]); continue; }
+            switch (words[0])
             {
-                case "click": if (Target(a[1]) is GameObject go) EngineHost.Click(go); break;
-                case "drag": if (Target(a[1]) is GameObject item && Target(a[2]) is GameObject target) EngineHost.Drag(item, target); break;
-                case "wait": if (float.TryParse(a[1], System.Globalization.CultureInfo.InvariantCulture, out float seconds)) EngineHost.Run(seconds); else Console.WriteLine("not a number: " + a[1]); continue;
+                case "click": if (Target(words[1]) is GameObject go) EngineHost.Click(go); break;
+                case "drag": if (Target(words[1]) is GameObject item && Target(words[2]) is GameObject target) EngineHost.Drag(item, target); break;
+                case "wait": if (float.TryParse(words[1], System.Globalization.CultureInfo.InvariantCulture, out float seconds)) EngineHost.Run(seconds); else Console.WriteLine("not a number: " + words[1]); continue;
                 case "show": Show(); break;
-                case "pause": case "resume": EngineHost.ApplicationPause(a[0] == "pause"); break;
+                case "pause": case "resume": EngineHost.ApplicationPause(words[0] == "pause"); break;
                 case "quit": return;
-                default: Console.WriteLine("unknown command: " + a[0]); break;
+                default: Console.WriteLine("unknown command: " + words[0]); break;
             }
             EngineHost.Step();
         }

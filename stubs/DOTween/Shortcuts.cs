@@ -36,7 +36,7 @@ namespace DG.Tweening
         {
             t.relative = mode == RotateMode.LocalAxisAdd;
             if (mode == RotateMode.Fast)
-                t.lerp = (a, b, e) => Tweener.L(a, new Vector3(a.x + Wrap(b.x - a.x), a.y + Wrap(b.y - a.y), a.z + Wrap(b.z - a.z)), e);
+                t.lerp = (a, b, e) => Tweener.LerpUnclamped(a, new Vector3(a.x + Wrap(b.x - a.x), a.y + Wrap(b.y - a.y), a.z + Wrap(b.z - a.z)), e);
             return t;
         }
         static float Wrap(float d) { d %= 360; return d > 180 ? d - 360 : d < -180 ? d + 360 : d; }
@@ -65,14 +65,14 @@ namespace DG.Tweening
                 float d = e * total;
                 while (s < n - 1 && d > len[s]) d -= len[s++];
                 float u = len[s] > 0 ? d / len[s] : 1;
-                if (type == PathType.Linear) return Tweener.L(p[s], p[s + 1], u);
+                if (type == PathType.Linear) return Tweener.LerpUnclamped(p[s], p[s + 1], u);
                 Vector3 p0 = p[Math.Max(s - 1, 0)], p1 = p[s], p2 = p[s + 1], p3 = p[Math.Min(s + 2, n)];
-                return new Vector3(Cr(p0.x, p1.x, p2.x, p3.x, u), Cr(p0.y, p1.y, p2.y, p3.y, u), Cr(p0.z, p1.z, p2.z, p3.z, u));
+                return new Vector3(CatmullRom(p0.x, p1.x, p2.x, p3.x, u), CatmullRom(p0.y, p1.y, p2.y, p3.y, u), CatmullRom(p0.z, p1.z, p2.z, p3.z, u));
             };
             return tw;
         }
         static float Sq(float x) => x * x;
-        static float Cr(float a, float b, float c, float d, float u) => 0.5f * (2 * b + (c - a) * u + (2 * a - 5 * b + 4 * c - d) * u * u + (3 * b - a - 3 * c + d) * u * u * u);
+        static float CatmullRom(float a, float b, float c, float d, float u) => 0.5f * (2 * b + (c - a) * u + (2 * a - 5 * b + 4 * c - d) * u * u + (3 * b - a - 3 * c + d) * u * u * u);
     }
 
     public static class DOTweenModuleUI
@@ -85,7 +85,7 @@ namespace DG.Tweening
         public static Tweener DOJumpAnchorPos(this RectTransform t, Vector2 endValue, float jumpPower, int numJumps, float duration)
         {
             var tw = Tweener.Make(t, () => t.anchoredPosition, v => t.anchoredPosition = new Vector2(v.x, v.y), endValue, duration);
-            tw.lerp = (a, b, e) => { float f = e * numJumps % 1; return Tweener.Add(Tweener.L(a, b, e), new Vector3(0, 4 * f * (1 - f), 0), jumpPower); };
+            tw.lerp = (a, b, e) => { float f = e * numJumps % 1; return Tweener.Add(Tweener.LerpUnclamped(a, b, e), new Vector3(0, 4 * f * (1 - f), 0), jumpPower); };
             return tw;
         }
         // Types endValue out, one character after another.

@@ -106,34 +106,34 @@ namespace DG.Tweening
         }
     }
 
-    // Tweens one Vector3 (a float rides in x) from its value at the first update to b; lerp shapes shakes, jumps and paths.
+    // Tweens one Vector3 (a float rides in x) from its value at the first update to endValue; lerp shapes shakes, jumps and paths.
     public class Tweener : Tween
     {
         internal Func<Vector3> get;
         internal Action<Vector3> set;
-        internal Vector3 a, b;
-        internal Func<Vector3, Vector3, float, Vector3> lerp = L;
+        internal Vector3 startValue, endValue;
+        internal Func<Vector3, Vector3, float, Vector3> lerp = LerpUnclamped;
         internal bool relative;
         internal Ease ease;
         internal AnimationCurve curve;
         internal static Tweener Make(object target, Func<Vector3> get, Action<Vector3> set, Vector3 end, float duration)
-            => Updater.Add(new Tweener { target = target, get = get, set = set, b = end, duration = duration });
+            => Updater.Add(new Tweener { target = target, get = get, set = set, endValue = end, duration = duration });
         internal static Tweener Float(object target, Func<float> get, Action<float> set, float end, float duration)
             => Make(target, () => new Vector3(get(), 0, 0), v => set(v.x), new Vector3(end, 0, 0), duration);
         internal override void Goto(float p)
         {
-            if (!started) { started = true; a = get(); if (relative) b = Add(a, b, 1); }
+            if (!started) { started = true; startValue = get(); if (relative) endValue = Add(startValue, endValue, 1); }
             pos = p;
             int n = duration > 0 ? (int)(p / duration) : 0;
             float f = duration > 0 ? p / duration - n : 1;
             if (loops > 0 && n >= loops) { n = loops - 1; f = 1; }
             if (loopType == LoopType.Yoyo && n % 2 == 1) f = 1 - f;
-            var v = lerp(a, b, curve != null ? curve.Evaluate(f) : Eval(ease, f));
-            set(loopType == LoopType.Incremental ? Add(v, Add(b, a, -1), n) : v);
+            var v = lerp(startValue, endValue, curve != null ? curve.Evaluate(f) : Eval(ease, f));
+            set(loopType == LoopType.Incremental ? Add(v, Add(endValue, startValue, -1), n) : v);
         }
         internal override void Reset() { base.Reset(); if (started) Goto(0); }
         internal static Vector3 Add(Vector3 a, Vector3 b, float k) => new Vector3(a.x + b.x * k, a.y + b.y * k, a.z + b.z * k);
-        internal static Vector3 L(Vector3 a, Vector3 b, float t) => Add(a, Add(b, a, -1), t);
+        internal static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => Add(a, Add(b, a, -1), t);
         // Linear, then In/Out/InOut of Sine, Quad, Cubic, Quart, Back, then InElastic; Unset is DOTween's default, OutQuad.
         static float Eval(Ease e, float t)
         {
@@ -169,8 +169,8 @@ namespace DG.Tweening
         {
             if (t == null) return t;
             var cur = t.get();
-            t.a = t.relative ? Tweener.Add(cur, t.b, 1) : t.b;
-            t.b = cur;
+            t.startValue = t.relative ? Tweener.Add(cur, t.endValue, 1) : t.endValue;
+            t.endValue = cur;
             t.started = true;
             t.Goto(0);
             return t;
